@@ -1,0 +1,11 @@
+namespace GlkDriver
+{
+    /// <summary>
+    /// The two drawing colours.
+    /// </summary>
+    public enum Color
+    {
+        Black,
+        White,
+    }
+}

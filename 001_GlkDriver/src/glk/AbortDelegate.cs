@@ -1,0 +1,10 @@
+ 
+
+
+namespace GlkDriver.glk
+{
+    /// <summary>
+    /// Called when an operation is aborted.
+    /// </summary>
+    public delegate void AbortDelegate();
+}

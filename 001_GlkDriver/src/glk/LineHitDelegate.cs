@@ -1,0 +1,7 @@
+namespace GlkDriver.glk
+{
+    /// <summary>
+    /// Gets the script line that has just been reached.
+    /// </summary>
+    public delegate void LineHitDelegate(int Line);
+}
