@@ -2,8 +2,6 @@
 
 using System;
 using System.Collections;
-using GLK;
-using GlkDriver.Flash;
 using System.IO.Ports;
 using System.Collections.Generic;
 using System.Text;
@@ -434,7 +432,7 @@ namespace GlkDriver
         {
             Write(0xFE);
             Write((byte)'r');
-            if (color == Color.On)
+            if (color == Color.Black)
             {
                 Write(0xFF);
             }
@@ -994,7 +992,7 @@ namespace GlkDriver
         {
             Write(0xFE);
             Write((byte)'x');
-            if (color == Color.On)
+            if (color == Color.Black)
             {
                 Write(0xFF);
             }
@@ -1045,7 +1043,7 @@ namespace GlkDriver
         {
             Write(0xFE);
             Write((byte)'c');
-            if (color == Color.On)
+            if (color == Color.Black)
             {
                 Write(0xFF);
                 return;

@@ -222,7 +222,9 @@ namespace GlkDriver
                         this.Warnings = this.Warnings + String.Format("Character :{0} expected height :{1}, Actual height:{2}\r\n", i, this.Height, bitmap8.Height);
                     }
 
-                    bitmap.SetResolution(bitmap8.HorizontalResolution, bitmap8.VerticalResolution);
+                    // Mono's libgdiplus reads a .bmp's resolution as 0, which SetResolution refuses.
+                    if (bitmap8.HorizontalResolution > 0)
+                        bitmap.SetResolution(bitmap8.HorizontalResolution, bitmap8.VerticalResolution);
                     using (Graphics g = Graphics.FromImage((Image)bitmap))
                     {
 

@@ -75,7 +75,7 @@ namespace GlkDriver.ScriptActions
                 System.Console.WriteLine("Log : " + logline);            
         }
 
-        public virtual bool Execute(glk.Glk TargetDevice)
+        public virtual bool Execute(Glk TargetDevice)
         {         
             return false;
         } 

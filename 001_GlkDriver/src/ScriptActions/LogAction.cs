@@ -44,7 +44,7 @@ namespace GlkDriver.ScriptActions
         /// <summary>
         /// Always returns true, so a log line can never abort a run.
         /// </summary>
-        public override bool Execute(glk.Glk TargetDevice)
+        public override bool Execute(Glk TargetDevice)
         {
             LogText(string.Format("Log    : {0}", _Parameters));                  
             return true;

@@ -41,7 +41,7 @@ namespace GlkDriver.ScriptActions
             SetParameters(parameters);
         }
 
-        public override bool Execute(glk.Glk TargetDevice)
+        public override bool Execute(Glk TargetDevice)
         {
                                 
                 string LogLine = "Write  : ";

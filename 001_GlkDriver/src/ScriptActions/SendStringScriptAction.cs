@@ -40,7 +40,7 @@ namespace GlkDriver.ScriptActions
             
         }
 
-        public override bool Execute(glk.Glk TargetDevice)
+        public override bool Execute(Glk TargetDevice)
         {
             LogText(string.Format("Write  : {0}", _Parameters));                  
             TargetDevice.Write(_Parameters);
