@@ -1199,7 +1199,7 @@ namespace GlkDriver
             _Port = new SerialPort(comPort, (int)speed);
             _Port.Handshake = Handshake.None;
             _Port.DataReceived += _Port_DataReceived;
-            _Port.ReceivedBytesThreshold = 1;
+            // ReceivedBytesThreshold keeps its default of 1: Mono throws NotImplementedException on setting it.
             _Port.WriteBufferSize = 16;
             Timeout = 5000;
             _Port.Open();
@@ -1235,11 +1235,14 @@ namespace GlkDriver
         private void _Port_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             var port = (SerialPort)sender;
-            var buf = new byte[port.BytesToRead];
-            port.Read(buf, 0, buf.Length);
-            for (var i = 0; i < buf.Length; i++)
+            lock (InputBuffer.SyncRoot)
             {
-                HandleInput(buf[i]);
+                var buf = new byte[port.BytesToRead];
+                port.Read(buf, 0, buf.Length);
+                for (var i = 0; i < buf.Length; i++)
+                {
+                    HandleInput(buf[i]);
+                }
             }
         }
 
@@ -1335,6 +1338,9 @@ namespace GlkDriver
             var count = 0;
             while (InputBuffer.Count == 0)
             {
+                // Mono's SerialPort never raises DataReceived, so the waiting bytes are taken here.
+                if (_Port != null && _Port.IsOpen && _Port.BytesToRead > 0)
+                    _Port_DataReceived(_Port, null);
                 var span = DateTime.Now.Subtract(start);
                 if ((span.TotalMilliseconds > _ReadTimeout)
                       && (_ReadTimeout > 0))
