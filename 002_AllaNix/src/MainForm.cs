@@ -1293,11 +1293,6 @@ namespace AllaNix
          AddPanel ( "Generate Font", typeof ( Panels.GenerateFont ) );
       }
 
-      private void btnDownlaod_Click(object sender, EventArgs e)
-      {
-          AddPanel("Download font", typeof(Panels.DownloadFont));
-      }
-
       private void btnEditFont_Click(object sender, EventArgs e)
       {
          AddPanel("Modify font", typeof(Panels.ModifyFont));
@@ -1469,17 +1464,17 @@ namespace AllaNix
                // ver_1. That disables the file system, script and animation buttons.
                switch ( CurrentPcb.protocol.ToLower() )
                {
-                  case "1.0":     return GlkDriver.ProtocolRev.ver_1;
-                  case "2.0":     return GlkDriver.ProtocolRev.ver_2;
-                  case "8.1":     return GlkDriver.ProtocolRev.ver_8_1;
-                  case "8.3":     return GlkDriver.ProtocolRev.ver_8_3;
-                  case "8.4":     return GlkDriver.ProtocolRev.ver_8_4;
-                  case "8.5":     return GlkDriver.ProtocolRev.ver_8_5;
+                  case "1.0":     return GlkDriver.ProtocolRev.rev1X;
+                  case "2.0":     return GlkDriver.ProtocolRev.rev20;
+                  case "8.1":     return GlkDriver.ProtocolRev.rev81;
+                  case "8.3":     return GlkDriver.ProtocolRev.rev83;
+                  case "8.4":     return GlkDriver.ProtocolRev.rev84;
+                  case "8.5":     return GlkDriver.ProtocolRev.rev85;
                   default:
-                     return GlkDriver.ProtocolRev.ver_1;
+                     return GlkDriver.ProtocolRev.rev1X;
                }
             }
-            return GlkDriver.ProtocolRev.ver_1;
+            return GlkDriver.ProtocolRev.rev1X;
          }
       }
 
@@ -1497,11 +1492,11 @@ namespace AllaNix
       {
          // These thresholds compare ProtocolRev enum values, so they depend on the order in which
          // that enum is declared.
-         btnDownloadFS.Enabled = Revision >= GlkDriver.ProtocolRev.ver_2;
-         btnUploadFS.Enabled = Revision >= GlkDriver.ProtocolRev.ver_2;
-         btnScriptEdit.Enabled = Revision >= GlkDriver.ProtocolRev.ver_8_5;
-         btnScriptUpload.Enabled = Revision >= GlkDriver.ProtocolRev.ver_8_5;
-         buttonItemAnimate.Enabled = Revision >= GlkDriver.ProtocolRev.ver_8_3;
+         btnDownloadFS.Enabled = Revision >= GlkDriver.ProtocolRev.rev20;
+         btnUploadFS.Enabled = Revision >= GlkDriver.ProtocolRev.rev20;
+         btnScriptEdit.Enabled = Revision >= GlkDriver.ProtocolRev.rev85;
+         btnScriptUpload.Enabled = Revision >= GlkDriver.ProtocolRev.rev85;
+         buttonItemAnimate.Enabled = Revision >= GlkDriver.ProtocolRev.rev83;
       }
 
       private void buttonItem1_Click_1(object sender, EventArgs e)

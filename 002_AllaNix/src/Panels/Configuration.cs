@@ -660,9 +660,9 @@ namespace AllaNix.Panels
 
 					BacklightStatus status;
 					if (chkBacklight.Checked)
-						status = BacklightStatus.Backlight_On;
+						status = BacklightStatus.On;
 					else
-						status = BacklightStatus.Backlight_Off;
+						status = BacklightStatus.Off;
 
 					glk.SetBacklight(status, (byte)brightness);
 				}
@@ -723,9 +723,9 @@ namespace AllaNix.Panels
 					AutoScroll status;
 
 					if (chkAutoScroll.Checked)
-						status = GlkDriver.AutoScroll.AutoScroll_On;
+						status = GlkDriver.AutoScroll.On;
 					else
-						status = GlkDriver.AutoScroll.AutoScroll_Off;
+						status = GlkDriver.AutoScroll.Off;
 			
 					glk.SetAutoScroll(status);
 				}

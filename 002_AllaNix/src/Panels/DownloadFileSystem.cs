@@ -123,7 +123,7 @@ namespace AllaNix.Panels
                         this.progressBar1.Visible = true;
                         Application.DoEvents();
                         driver.OnUploadProgress += new UploadProgressDelegate(this.Driver_OnUploadProgress);
-                        driver.Open((uint)tag.Port, (uint)tag.Speed);
+                        driver.Open(tag.Port, (uint)tag.Speed);
                         // FileMode.Create truncates an existing file of the same name.
                         using (FileStream stream = File.Open(dialog1.FileName, FileMode.Create))
                         {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using GlkDriver;
-using GlkDriver.Data;
 using DevComponents.DotNetBar;
 
 namespace AllaNix.Panels
@@ -364,7 +363,7 @@ namespace AllaNix.Panels
                     gdsp.SelectFont((int)((byte)(this.udFonts.Value)));
                     // The clear-space setting is sent only for the K400 revision; other revisions
                     // write the text with whatever spacing mode the display already holds.
-                    if (info.Revision == ProtocolRev.K400Rev)
+                    if (info.Revision == ProtocolRev.rev85)
                     {
                         if (this.cboClear.Checked == true)
                         {

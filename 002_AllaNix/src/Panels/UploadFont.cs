@@ -6,7 +6,6 @@ using System.IO;
 
 using DevComponents.DotNetBar;
 using SourceGrid3.Cells;
-using SourceGrid3.Selection;
 
 using GlkDriver;
 using AllaNix.Data;
@@ -585,7 +584,7 @@ namespace AllaNix.Panels
 		public void SetFontIdMaximum(ProtocolRev revision)
 		{
 			// Revision 3 and later accept font ids up to 1023; earlier ones only up to 255.
-			if (revision >= ProtocolRev.rev3)
+			if (revision >= ProtocolRev.rev81)
 			{
 				this.udFontId.Maximum = 1023;
 			}

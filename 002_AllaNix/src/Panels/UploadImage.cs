@@ -384,7 +384,9 @@ namespace AllaNix.Panels
 	            // pixel.
 	            Bitmap oBitmap = new Bitmap(5, 5);
 
-	            bitmap.SetResolution(oBitmap.HorizontalResolution, oBitmap.VerticalResolution);
+	            // Mono's libgdiplus gives a new bitmap a resolution of 0, which SetResolution refuses.
+	            if (oBitmap.HorizontalResolution > 0)
+	                bitmap.SetResolution(oBitmap.HorizontalResolution, oBitmap.VerticalResolution);
 
                 pic = bitmap; 
 

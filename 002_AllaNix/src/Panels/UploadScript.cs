@@ -78,7 +78,7 @@ namespace AllaNix.Panels
                         // succeeds or throws.
                         using (Glk glk = GLKFactory.BuildGLK(tag.I2C))
                         {
-                            glk.Open((uint)tag.Port, (uint)tag.Speed);
+                            glk.Open(tag.Port, (uint)tag.Speed);
                             glk.Timeout = 0xfa0;
                             // The handler is attached before UploadScript, so progress arrives
                             // during the blocking call. The bar is reset so an earlier run's value
@@ -131,7 +131,7 @@ namespace AllaNix.Panels
             {
                 using (Glk glk = GLKFactory.BuildGLK(tag.I2C))
                 {
-                    glk.Open((uint)tag.Port, (uint)tag.Speed);
+                    glk.Open(tag.Port, (uint)tag.Speed);
                     glk.RunScript((int)this.ScriptNum.Value);
                 }
             }
