@@ -215,7 +215,7 @@ namespace AllaNix.Panels
 			try
 			{
 				_Font.Save();
-				MessageBox.Show("Font saved successfully..", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				lblGlyph.Text = "Saved " + _Font.FontName;
 			}
 			catch (Exception ex)
 			{

@@ -95,47 +95,55 @@ namespace AllaNix.Panels
             dialog1.Filter = "File System and EEPROM (*.ebin)|*.ebin|File System Only (*.bin)|*.bin";
             if (dialog1.ShowDialog() == DialogResult.OK)
             {
-                IComminfo tag = this.Tag as IComminfo;
-                try
+                UploadFile(dialog1.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Sends a saved .ebin (EEPROM, then file system) or .bin (file system only) to the display.
+        /// </summary>
+        public void UploadFile(string fileName)
+        {
+            IComminfo tag = this.Tag as IComminfo;
+            try
+            {
+                byte[] data = File.ReadAllBytes(fileName);
+                using (Glk driver = GLKFactory.BuildGLK(tag.I2C))
                 {
-                    byte[] data = File.ReadAllBytes(dialog1.FileName);
-                    using (Glk driver = GLKFactory.BuildGLK(tag.I2C))
+                    this.progressBar1.Visible = true;
+                    Application.DoEvents();
+                    driver.OnUploadProgress += new UploadProgressDelegate(this.Driver_OnUploadProgress);
+                    driver.Open(tag.Port, (uint)tag.Speed);
+                    int offset = 0;
+                    // The EEPROM part is EEpromDownload's two size bytes, high byte first, and
+                    // the bytes they count.
+                    if (fileName.Substring(fileName.LastIndexOf(".")).ToLower() == ".ebin")
                     {
-                        this.progressBar1.Visible = true;
-                        Application.DoEvents();
-                        driver.OnUploadProgress += new UploadProgressDelegate(this.Driver_OnUploadProgress);
-                        driver.Open(tag.Port, (uint)tag.Speed);
-                        int offset = 0;
-                        // The EEPROM part is EEpromDownload's two size bytes, high byte first, and
-                        // the bytes they count.
-                        if (dialog1.FileName.Substring(dialog1.FileName.LastIndexOf(".")).ToLower() == ".ebin")
-                        {
-                            offset = 2 + (data[0] << 8 | data[1]);
-                            byte[] eeprom = new byte[offset];
-                            Array.Copy(data, eeprom, offset);
-                            driver.EEpromUpload(eeprom);
-                        }
-                        byte[] fileSystem = new byte[data.Length - offset];
-                        Array.Copy(data, offset, fileSystem, 0, fileSystem.Length);
-                        if (!driver.UploadFileSystem(fileSystem))
-                        {
-                            MessageBox.Show("There was a problem uploading the file system to the device..", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                        }
+                        offset = 2 + (data[0] << 8 | data[1]);
+                        byte[] eeprom = new byte[offset];
+                        Array.Copy(data, eeprom, offset);
+                        driver.EEpromUpload(eeprom);
+                    }
+                    byte[] fileSystem = new byte[data.Length - offset];
+                    Array.Copy(data, offset, fileSystem, 0, fileSystem.Length);
+                    if (!driver.UploadFileSystem(fileSystem))
+                    {
+                        MessageBox.Show("There was a problem uploading the file system to the device..", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
                 }
-                catch (FileNotFoundException)
-                {
-                    MessageBox.Show("Unable to open port " + tag.Port, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                }
-                catch (Exception exception)
-                {
-                    MessageBox.Show("Error communicating with display: " + exception.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                }
-                finally
-                {
-                    this.progressBar1.Visible = false;
-                    Application.DoEvents();
-                }
+            }
+            catch (FileNotFoundException)
+            {
+                MessageBox.Show("Unable to open port " + tag.Port, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show("Error communicating with display: " + exception.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+            finally
+            {
+                this.progressBar1.Visible = false;
+                Application.DoEvents();
             }
         }
 

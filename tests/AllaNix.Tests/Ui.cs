@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using AllaNix;
+using GlkDriver.Tests;
+
+namespace AllaNix.Tests
+{
+    /// <summary>
+    /// Reaches the designer's private controls and handlers, as a click would.
+    /// </summary>
+    static class Ui
+    {
+        const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
+        public static T Get<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, Private).GetValue(owner);
+        }
+
+        public static void Click(object owner, string handler)
+        {
+            owner.GetType().GetMethod(handler, Private).Invoke(owner, new object[] { owner, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// The stand-in the main window finds: Mono reads its registry once a process, so it is
+        /// started before the first window lists the ports.
+        /// </summary>
+        public static readonly StandInModule Module = new StandInModule();
+
+        static Ui()
+        {
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => Module.Dispose();
+        }
+
+        /// <summary>The main window, loaded, with the stand-in's port and a display chosen.</summary>
+        public static MainForm Main(string display = "GLK24064-25")
+        {
+            var stand = Module;
+            var output = Path.GetDirectoryName(typeof(Ui).Assembly.Location);
+            Environment.CurrentDirectory = output;
+            // MainForm reads Display.xml beside the running exe, which here is the test host.
+            var installed = Path.Combine(Application.StartupPath, "Display.xml");
+            if (!File.Exists(installed) || File.ReadAllText(installed) != File.ReadAllText(Path.Combine(output, "Display.xml")))
+                File.Copy(Path.Combine(output, "Display.xml"), installed, true);
+            var form = new MainForm();
+            Click(form, "Form1_Load");
+            Get<DevComponents.DotNetBar.ComboBoxItem>(form, "cboPort").SelectedItem = stand.Port;
+            Get<DevComponents.DotNetBar.ComboBoxItem>(form, "cboDisplayType").SelectedItem = display;
+            Click(form, "cboDisplayType_Click");
+            Click(form, "cboRev_Click");
+            return form;
+        }
+
+        public static T Panel<T>(MainForm form) where T : Control, new()
+        {
+            var panel = new T();
+            panel.Tag = form;
+            panel.CreateControl();
+            return panel;
+        }
+    }
+}
