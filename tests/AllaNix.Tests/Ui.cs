@@ -54,6 +54,40 @@ namespace AllaNix.Tests
             return form;
         }
 
+        /// <summary>
+        /// Runs an action and closes every message box it shows, returning their texts.
+        /// </summary>
+        public static System.Collections.Generic.List<string> Messages(Action action)
+        {
+            var shown = new System.Collections.Generic.List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open.GetType().Name.Contains("MessageBox"))
+                    {
+                        var texts = new System.Text.StringBuilder();
+                        foreach (Control c in open.Controls)
+                            texts.Append(c.Text);
+                        shown.Add(open.Text + ": " + texts);
+                        open.Close();
+                        break;
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+            }
+            return shown;
+        }
+
         public static T Panel<T>(MainForm form) where T : Control, new()
         {
             var panel = new T();

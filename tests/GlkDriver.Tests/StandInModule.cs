@@ -18,7 +18,7 @@ namespace GlkDriver.Tests
         {
             get
             {
-                var dir = new DirectoryInfo(Path.GetDirectoryName(typeof(StandInModule).Assembly.Location));
+                var dir = new DirectoryInfo(Path.GetDirectoryName(new Uri(typeof(StandInModule).Assembly.CodeBase).LocalPath));
                 while (!File.Exists(Path.Combine(dir.FullName, "AllaNix.sln")))
                     dir = dir.Parent;
                 return dir.FullName;
