@@ -54,6 +54,7 @@ namespace AllaNix.Panels
 			this.panelEx1.Controls.Add(this.progressBar1);
 			this.panelEx1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.panelEx1.Name = "panelEx1";
+			this.panelEx1.Size = new System.Drawing.Size(416, 480);
 			this.panelEx1.Style.Alignment = System.Drawing.StringAlignment.Center;
 			this.panelEx1.TabIndex = 0;
 			// 

@@ -60,6 +60,7 @@ namespace AllaNix.Panels
 			this.panelEx1.CanvasColor = System.Drawing.SystemColors.Control;
 			this.panelEx1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.panelEx1.Name = "panelEx1";
+			this.panelEx1.Size = new System.Drawing.Size(416, 496);
 			this.panelEx1.Style.Alignment = System.Drawing.StringAlignment.Center;
 			this.panelEx1.TabIndex = 0;
 			this.AddLabel("Font", 10);

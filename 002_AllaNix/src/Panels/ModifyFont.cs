@@ -51,6 +51,7 @@ namespace AllaNix.Panels
 			this.panelEx1.Controls.Add(this.grdPixels);
 			this.panelEx1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.panelEx1.Name = "panelEx1";
+			this.panelEx1.Size = new System.Drawing.Size(416, 496);
 			this.panelEx1.Style.Alignment = System.Drawing.StringAlignment.Center;
 			this.panelEx1.TabIndex = 0;
 			// 

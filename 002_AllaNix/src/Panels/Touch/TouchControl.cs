@@ -48,6 +48,7 @@ namespace allanix.Panels.Touch
             this.panelEx1.CanvasColor = System.Drawing.SystemColors.Control;
             this.panelEx1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panelEx1.Name = "panelEx1";
+            this.panelEx1.Size = new System.Drawing.Size(416, 320);
             this.panelEx1.Style.Alignment = System.Drawing.StringAlignment.Center;
             this.panelEx1.TabIndex = 0;
             this.AddField("Button id", this.udId, 0, 255);
