@@ -255,7 +255,7 @@ namespace AllaNix.Panels
 				// Mgf.Save makes the header's folder; the glyphs go in a folder named after the font.
 				Directory.CreateDirectory(Path.Combine(fontDirectory, mgf.FontName));
 				mgf.Save(Path.Combine(fontDirectory, mgf.FontName + ".mgf"));
-				ShowGlyphs(mgf);
+				ShowGlyphs(grid1, mgf);
 				lblResult.Text = String.Format("Saved {0} ({1}x{2}) to {3}", mgf.FontName, mgf.Width, mgf.Height, fontDirectory);
 			}
 			catch (Exception ex)
@@ -268,17 +268,20 @@ namespace AllaNix.Panels
 			}
 		}
 
-		private void ShowGlyphs(Mgf mgf)
+		/// <summary>
+		/// Shows a font's glyphs in a grid, 16 to a row, as Upload to device does.
+		/// </summary>
+		internal static void ShowGlyphs(SourceGrid3.Grid grid, Mgf mgf)
 		{
 			int rows = ((mgf.EndCharacter - mgf.StartCharacter) / 16) + 1;
-			grid1.Redim(rows, 16);
+			grid.Redim(rows, 16);
 			for (int i = mgf.StartCharacter; i <= mgf.EndCharacter; i++)
 			{
 				int n = i - mgf.StartCharacter;
-				grid1[n / 16, n % 16] = new SourceGrid3.Cells.Real.Cell("");
-				grid1[n / 16, n % 16].Image = mgf.Images[i];
+				grid[n / 16, n % 16] = new SourceGrid3.Cells.Real.Cell("");
+				grid[n / 16, n % 16].Image = mgf.Images[i];
 			}
-			grid1.AutoSize();
+			grid.AutoSize();
 		}
 	}
 }

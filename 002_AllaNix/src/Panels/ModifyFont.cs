@@ -146,15 +146,7 @@ namespace AllaNix.Panels
 			_Font = (Mgf)cboFonts.SelectedItem;
 			_Glyph = -1;
 			grdPixels.Redim(0, 0);
-			int rows = ((_Font.EndCharacter - _Font.StartCharacter) / 16) + 1;
-			grdGlyphs.Redim(rows, 16);
-			for (int i = _Font.StartCharacter; i <= _Font.EndCharacter; i++)
-			{
-				int n = i - _Font.StartCharacter;
-				grdGlyphs[n / 16, n % 16] = new SourceGrid3.Cells.Real.Cell("");
-				grdGlyphs[n / 16, n % 16].Image = _Font.Images[i];
-			}
-			grdGlyphs.AutoSize();
+			GenerateFont.ShowGlyphs(grdGlyphs, _Font);
 			txtWarnings.Text = _Font.Warnings;
 		}
 
