@@ -5,14 +5,15 @@
 # Usage: stubs/run.sh COMMAND [ARGS...]
 set -e
 here="$(cd "$(dirname "$0")" && pwd)"
+# build NAME: stubs/NAME/NAME.c into stubs/NAME/libNAME.so when the source is newer.
+build() {
+    if [ ! -f "$here/$1/lib$1.so" ] || [ "$here/$1/$1.c" -nt "$here/$1/lib$1.so" ]; then
+        gcc -shared -fPIC -O2 -o "$here/$1/lib$1.so" "$here/$1/$1.c" -ldl
+    fi
+}
+build ptyserial
+build user32
 lib="$here/ptyserial/libptyserial.so"
-if [ ! -f "$lib" ] || [ "$here/ptyserial/ptyserial.c" -nt "$lib" ]; then
-    gcc -shared -fPIC -O2 -o "$lib" "$here/ptyserial/ptyserial.c" -ldl
-fi
-user32="$here/user32/libuser32.so"
-if [ ! -f "$user32" ] || [ "$here/user32/user32.c" -nt "$user32" ]; then
-    gcc -shared -fPIC -O2 -o "$user32" "$here/user32/user32.c"
-fi
 export LD_LIBRARY_PATH="$here/user32${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 export LD_PRELOAD="$lib${LD_PRELOAD:+:$LD_PRELOAD}"
 export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-/tmp/glk-registry}"

@@ -114,6 +114,13 @@ class Module:
             data.append((yield))
         return bytes(data)
 
+    def file_id(self, two_bytes_from):
+        """An id of one byte, and a high byte from the given protocol on."""
+        ref = (yield from self.take(1))[0]
+        if self.rev >= two_bytes_from:
+            ref |= (yield from self.take(1))[0] << 8
+        return ref
+
     def handshake(self, length):
         """Ack 1, then for every byte: echo it and take the host's 1 (0 aborts)."""
         if self.used() + length > self.capacity:
@@ -160,9 +167,7 @@ class Module:
         yield
 
     def upload(self, kind):
-        ref = (yield from self.take(1))[0]
-        if self.rev >= REV81:
-            ref |= (yield from self.take(1))[0] << 8
+        ref = yield from self.file_id(REV81)
         if self.rev == REV1X:
             self.send(bytes([ref]))
             yield
@@ -226,14 +231,10 @@ class Module:
             self.send(len(self.eeprom).to_bytes(2, 'big') + self.eeprom)
             self.log('eeprom download: %d bytes' % len(self.eeprom))
         elif code == 0x31:
-            font = (yield from self.take(1))[0]
-            if self.rev >= REV85:
-                font |= (yield from self.take(1))[0] << 8
+            font = yield from self.file_id(REV85)
             self.log('select font %d' % font)
         elif code == 0x62:
-            ref = (yield from self.take(1))[0]
-            if self.rev >= REV81:
-                ref |= (yield from self.take(1))[0] << 8
+            ref = yield from self.file_id(REV81)
             x, y = yield from self.take(2)
             self.log('draw bitmap %d at %d %d' % (ref, x, y))
         elif code == 0x64:
@@ -264,9 +265,8 @@ class Module:
             self.send(len(image).to_bytes(4, 'little') + image)
             self.log('file system download: %d bytes' % len(image))
         elif code == 0xB2:
-            kind, ref = yield from self.take(2)
-            if self.rev >= REV81:
-                ref |= (yield from self.take(1))[0] << 8
+            kind = (yield from self.take(1))[0]
+            ref = yield from self.file_id(REV81)
             data = self.files.get((FONT, ref), b'') if kind == 0 else \
                 next((d for (k, r), d in sorted(self.files.items()) if k != FONT and r == ref), b'')
             self.send(len(data).to_bytes(2, 'little') + b'\x00\x00' + data)
@@ -299,9 +299,7 @@ class Module:
             yield from self.xmodem_send(image, b'\xff')
             self.log('xmodem file system download')
         elif code in (0x2D, 0x2B):
-            ref = (yield from self.take(1))[0]
-            if self.rev >= REV85:
-                ref |= (yield from self.take(1))[0] << 8
+            ref = yield from self.file_id(REV85)
             params = yield from self.take(9 if code == 0x2D else 8)
             self.log('%s %d %s' % ('define label' if code == 0x2D else 'text window', ref, ' '.join(map(str, params))))
         elif code == 0x2E:
