@@ -58,7 +58,7 @@ namespace AllaNix.Tests
         }
 
         [Fact]
-        public void DrawingSendsTheRectangle()
+        public void DrawingSendsTheRectangleAndABitmapIdAbove255()
         {
             var stand = Ui.Module;
             using (var form = Ui.Main())
@@ -71,6 +71,9 @@ namespace AllaNix.Tests
                 Ui.Get<System.Windows.Forms.RadioButton>(panel, "rbBlack").Checked = true;
                 Ui.Click(panel, "pnlDrawRect_Click");
                 Assert.Contains("rectangle (colour x1 y1 x2 y2) 255 3 4 50 60", stand.Logged());
+                Ui.Get<System.Windows.Forms.NumericUpDown>(panel, "BitmapID").Value = 300;
+                Assert.Empty(Ui.Messages(() => Ui.Click(panel, "pnlBitmap_Click")));
+                Assert.Contains("draw bitmap 300 at 3 4", stand.Logged());
             }
         }
 

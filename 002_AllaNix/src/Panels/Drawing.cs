@@ -1003,7 +1003,7 @@ namespace AllaNix.Panels
 				{
 					glk.Open(commInfo.Port, (uint)commInfo.Speed);
 
-					glk.DrawBitmap((int)(byte)BitmapID.Value, (byte)x1.Value, (byte)y1.Value);
+					glk.DrawBitmap((int)BitmapID.Value, (byte)x1.Value, (byte)y1.Value);
 				}
 			}
 			catch (System.IO.FileNotFoundException)
