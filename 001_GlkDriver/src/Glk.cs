@@ -201,6 +201,9 @@ namespace GlkDriver
                 try
                 {
                     packet = ReceivePacket(PacketID);
+                    // A packet answered with NAK is sent again, so it is not kept.
+                    if (packet == null)
+                        continue;
                     Array.Copy(packet, 0, Stream, offset, packet.Length);
                     offset += 128;
                     PacketID += 1;
@@ -221,9 +224,7 @@ namespace GlkDriver
                 r = Read();
             } while (r != EOT);
             Write(ACK);
-            var file = System.IO.File.Open("bitmap 1.bin", System.IO.FileMode.Create);
-            file.Write(Stream, 0, Stream.Length);
-            file.Close();
+            System.IO.File.WriteAllBytes(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "bitmap 1.bin"), Stream);
             return Stream;
         }
 
@@ -376,7 +377,7 @@ namespace GlkDriver
             {
                 int rev = GetRevision();
                 _LastRevision = rev;
-                if (rev < 84)
+                if (rev < 85)
                 {
                     byte module = GetModule();
                     switch (module)
@@ -553,6 +554,7 @@ namespace GlkDriver
             else
             {
                 Write(0x15);
+                return null;
             }
             return Result;
         }
@@ -765,6 +767,9 @@ namespace GlkDriver
                 try
                 {
                     packet = ReceivePacket(PacketID);
+                    // A packet answered with NAK is sent again, so it is not kept.
+                    if (packet == null)
+                        continue;
                     Array.Copy(packet, 0, Stream, offset, packet.Length);
                     offset += 128;
                     PacketID += 1;
@@ -963,7 +968,7 @@ namespace GlkDriver
 
         public bool EnableFlowControl
         {
-            get { return false; }
+            get { return _FlowControl; }
             set
             {
                 if (_FlowControl == value)
@@ -1124,7 +1129,7 @@ namespace GlkDriver
                     if (x == 10)
                     {
                         _CanWrite = true;
-                        return;
+                        break;
                     }
                     if (_CanWrite == true)
                     {
@@ -1196,6 +1201,8 @@ namespace GlkDriver
                 _curSpeed = speed;
                 _curPort = comPort;
             }
+            if (_Port != null)
+                _Port.Close();
             _Port = new SerialPort(comPort, (int)speed);
             _Port.Handshake = Handshake.None;
             _Port.DataReceived += _Port_DataReceived;
@@ -1328,6 +1335,7 @@ namespace GlkDriver
             System.Threading.Thread.Sleep(1000);
             _Port.Close();
                 _Port.BaudRate = baudRate;
+            _curSpeed = (uint)baudRate;
             _Port.Open();
         }
 
@@ -1482,7 +1490,7 @@ namespace GlkDriver
             if (DetectedProtocolRev == ProtocolRev.rev1X)
             {
                 result = Read();
-                if (result == reference)
+                if (result == (reference & 0xff))
                 {
                     Write(1);
                 }
@@ -1562,7 +1570,7 @@ namespace GlkDriver
         {
             var data = GlkImageTools.GetGlkImageStream(Image, DetectedProtocolRev);
 
-            return Upload(UploadType.Bitmap, (byte)bitmapID, data);
+            return Upload(UploadType.Bitmap, bitmapID, data);
         }
 
         public bool UploadBitmap(int bitmapID, System.Drawing.Bitmap Image, bool Xmodem)
@@ -1571,17 +1579,17 @@ namespace GlkDriver
 
             if (Xmodem)
             {
-                return UploadXmodem(FileType.Bitmap, (byte)bitmapID, data);
+                return UploadXmodem(FileType.Bitmap, bitmapID, data);
             }
 
-            return Upload(UploadType.Bitmap, (byte)bitmapID, data);
+            return Upload(UploadType.Bitmap, bitmapID, data);
         }
 
         public bool UploadBitmapMask(int bitmapID, System.Drawing.Bitmap Image)
         {
             var data = GlkImageTools.GetGlkImageStream(Image, DetectedProtocolRev);
 
-            return Upload(UploadType.BitmapMask, (byte)bitmapID, data);
+            return Upload(UploadType.BitmapMask, bitmapID, data);
         }
 
 
@@ -1591,9 +1599,9 @@ namespace GlkDriver
             var data = GlkImageTools.GetGlkImageStream(Image, DetectedProtocolRev);
             if (Xmodem)
             {
-                return UploadXmodem(FileType.BitmapMask, (byte)bitmapID, data);
+                return UploadXmodem(FileType.BitmapMask, bitmapID, data);
             }
-            return Upload(UploadType.BitmapMask, (byte)bitmapID, data);
+            return Upload(UploadType.BitmapMask, bitmapID, data);
         }
 
 
@@ -1601,7 +1609,7 @@ namespace GlkDriver
         {
 
             var data = animation.GetByteStream(DetectedProtocolRev);
-            return Upload(UploadType.Animation, (byte)referenceID, data);
+            return Upload(UploadType.Animation, referenceID, data);
         }
 
         public bool UploadAnimation(int referenceID, Animation animation, bool Xmodem)
@@ -1611,16 +1619,16 @@ namespace GlkDriver
 
             if (Xmodem)
             {
-                return UploadXmodem(FileType.Animation, (byte)referenceID, data);
+                return UploadXmodem(FileType.Animation, referenceID, data);
             }
-            return Upload(UploadType.Animation, (byte)referenceID, data);
+            return Upload(UploadType.Animation, referenceID, data);
         }
 
         public bool UploadNineSlice(int referenceID, NineSlice nineslice)
         {
 
             var data = nineslice.GetByteStream(DetectedProtocolRev);
-            return Upload(UploadType.NineSlice, (byte)referenceID, data);
+            return Upload(UploadType.NineSlice, referenceID, data);
         }
 
         public bool UploadNineSlice(int referenceID, NineSlice nineslice, bool Xmodem)
@@ -1628,17 +1636,17 @@ namespace GlkDriver
             var data = nineslice.GetByteStream(DetectedProtocolRev);
             if (Xmodem)
             {
-                return UploadXmodem(FileType.NineSlice, (byte)referenceID, data);
+                return UploadXmodem(FileType.NineSlice, referenceID, data);
             }
 
-            return Upload(UploadType.NineSlice, (byte)referenceID, data);
+            return Upload(UploadType.NineSlice, referenceID, data);
         }
 
         public bool UploadNineSliceMask(int referenceID, NineSlice nineslice)
         {
 
             var data = nineslice.GetByteStream(DetectedProtocolRev);
-            return Upload(UploadType.NineSliceMask, (byte)referenceID, data);
+            return Upload(UploadType.NineSliceMask, referenceID, data);
         }
 
         public bool UploadNineSliceMask(int referenceID, NineSlice nineslice, bool Xmodem)
@@ -1646,14 +1654,14 @@ namespace GlkDriver
             var data = nineslice.GetByteStream(DetectedProtocolRev);
             if (Xmodem)
             {
-                return UploadXmodem(FileType.NineSliceMask, (byte)referenceID, data);
+                return UploadXmodem(FileType.NineSliceMask, referenceID, data);
             }
-            return Upload(UploadType.NineSliceMask, (byte)referenceID, data);
+            return Upload(UploadType.NineSliceMask, referenceID, data);
         }
 
         public bool UploadScript(int referenceID, byte[] data)
         {
-            return Upload(UploadType.Script, (byte)referenceID, data);
+            return Upload(UploadType.Script, referenceID, data);
         }
 
         public bool UploadScript(int referenceID, byte[] data, bool Xmodem)
@@ -1673,7 +1681,7 @@ namespace GlkDriver
                 DirectWriteBitmap(
                     x1,
                     y1,
-                    x1 + Image.Width,
+                    x1 + Image.Width - 1,
                     y1 + Image.Height - 1,
                     GlkImageTools.GetBitStream(Image, ProtocolRev.rev1X));
             }
@@ -1718,17 +1726,23 @@ namespace GlkDriver
             Write((byte)'u');
             Write((byte)'n');
             Timeout = 0;
-            var h1 = Read();
-            var h2 = Read();
-            if (h1 != 0xfe)
+            try
             {
-                throw new ArgumentException("Watchdog not functioning");
+                var h1 = Read();
+                var h2 = Read();
+                if (h1 != 0xfe)
+                {
+                    throw new ArgumentException("Watchdog not functioning");
+                }
+                if (h2 != 0xd4)
+                {
+                    throw new ArgumentException("Watchdog not functioning");
+                }
             }
-            if (h2 != 0xd4)
+            finally
             {
-                throw new ArgumentException("Watchdog not functioning");
+                Timeout = 5000;
             }
-            Timeout = 5000;
         }
 
         public void PurgeMemory()

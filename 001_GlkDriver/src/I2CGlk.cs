@@ -83,15 +83,15 @@ namespace GlkDriver
 		/// <param name="count"></param>
 		void I2cWrite ( byte[] data, int offset, int count )
 		{
-			// Frame is Start, 'W', length byte, payload, Stop. The length is data.Length cast to a
-			// byte, so a payload over 255 bytes sends a wrapped count. offset and count are not
-			// used, and the whole array is always sent.
+			// Frame is Start, 'W', length byte, payload, Stop. The payload is the count bytes from
+			// offset; the length is count cast to a byte, so a payload over 255 bytes sends a
+			// wrapped count.
 			I2CStart();
 			byte[] cmd = new byte[] { (byte)'W' };
 			this.I2CRawWrite(cmd);
-			cmd[0]= (byte)data.Length;
+			cmd[0]= (byte)count;
 			this.I2CRawWrite(cmd);
-			this.I2CRawWrite(data);
+			this._Port.Write(data, offset, count);
 			this.I2CStop();
 			
 			// Gives the bridge 20 ms per frame before the next write.

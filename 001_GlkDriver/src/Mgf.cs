@@ -129,6 +129,8 @@ namespace GlkDriver
 
         public void Save(string fileName)
         {
+            // Images not read yet are loaded from the old folder before the name changes below.
+            Bitmap[] Glyphs = this.Images;
             FileInfo NewFile = new FileInfo(fileName);
             Directory.CreateDirectory(NewFile.Directory.ToString());
             FileStream FontFile = File.Create(fileName);
@@ -162,21 +164,28 @@ namespace GlkDriver
             // The stored path is set from the stream name, so FontPath below points to the folder
             // that goes with this file.
             this._FullName = FontFile.Name;
+            Directory.CreateDirectory(this.FontPath);
 
-            // Characters with no image are skipped. Save errors are only written to the console,
-            // so one bad image does not stop the others.
+            // Characters with no image are skipped. Save errors are written to the console and
+            // the first is thrown once every image has been tried, so one bad image does not stop
+            // the others.
+            Exception Failed = null;
             for (int i = this._StartCharacter; i <= this._EndCharacter; i++)
             {
                 try
                 {
-                    if(this._Images[i] != null)
-                        this._Images[i].Save(this.FontPath + i.ToString() + ".bmp", ImageFormat.Bmp);
+                    if(Glyphs[i] != null)
+                        Glyphs[i].Save(this.FontPath + i.ToString() + ".bmp", ImageFormat.Bmp);
                 }
                 catch (Exception e)
                 {
                     Console.WriteLine(e.ToString());
+                    if (Failed == null)
+                        Failed = e;
                 }
             }
+            if (Failed != null)
+                throw Failed;
 
         }
 
@@ -185,21 +194,26 @@ namespace GlkDriver
 
             Mgf MGF = new Mgf();
             FileStream FontFile = File.Open(fileName, FileMode.Open);
-            byte[] FontNameBytes = new byte[20];
+            try
+            {
+                byte[] FontNameBytes = new byte[20];
 
-            int FontNameLength = FontFile.ReadByte();
-            // The field order here must match what Save writes.
-            FontFile.Read(FontNameBytes,0,20);
-            MGF._FullName = FontFile.Name;
-            // A length over 20 makes GetString throw.
-            MGF._FontName = System.Text.Encoding.ASCII.GetString(FontNameBytes,0,FontNameLength);
-            MGF._Height = FontFile.ReadByte();
-            MGF._Width = FontFile.ReadByte();
-            MGF._StartCharacter = (byte)FontFile.ReadByte();
-            MGF._EndCharacter = (byte)FontFile.ReadByte();
-            
-            // Images are not read here; they load the first time Images is used.
-            FontFile.Close();
+                int FontNameLength = FontFile.ReadByte();
+                // The field order here must match what Save writes.
+                FontFile.Read(FontNameBytes,0,20);
+                MGF._FullName = FontFile.Name;
+                // A length over 20 makes GetString throw.
+                MGF._FontName = System.Text.Encoding.ASCII.GetString(FontNameBytes,0,FontNameLength);
+                MGF._Height = FontFile.ReadByte();
+                MGF._Width = FontFile.ReadByte();
+                MGF._StartCharacter = (byte)FontFile.ReadByte();
+                MGF._EndCharacter = (byte)FontFile.ReadByte();
+            }
+            finally
+            {
+                // Images are not read here; they load the first time Images is used.
+                FontFile.Close();
+            }
 
             return MGF;
         }
@@ -275,15 +289,14 @@ namespace GlkDriver
             int count = list.Count + num;
             for (int i = this._StartCharacter; i <= this.EndCharacter; i++)
             {
-                // This uses _Images directly, so images must be loaded first, or the table is
-                // empty and nothing is written.
-                if (this._Images[i] != null)
+                // Images loads them from disk if they have not been read yet.
+                if (this.Images[i] != null)
                 {
 
                     list.Add((byte)((count + list2.Count) >> 8));
                     list.Add((byte)((count + list2.Count) & 0xff));
-                    list2.AddRange(GlkImageTools.GetBitStream(this._Images[i], revision, invert));
-                    list.Add((byte)this._Images[i].Width);
+                    list2.AddRange(GlkImageTools.GetBitStream(this.Images[i], revision, invert));
+                    list.Add((byte)this.Images[i].Width);
                 }
             }
             for (int j = 0; j < list2.Count; j++)

@@ -1141,8 +1141,8 @@ namespace AllaNix
             try
             {
                XmlSerializer ser = new XmlSerializer ( typeof ( displays ) );
-               FileStream fs = File.OpenRead ( file );
-               _DisplayList = ( displays ) ser.Deserialize ( fs );
+               using ( FileStream fs = File.OpenRead ( file ) )
+                  _DisplayList = ( displays ) ser.Deserialize ( fs );
                cboDisplayType.Items.Clear();
                System.Collections.Generic.List<string> dname = new System.Collections.Generic.List<string>();
 
@@ -1157,8 +1157,6 @@ namespace AllaNix
                {
                   cboDisplayType.Items.Add ( dname[i] );
                }
-
-               fs.Close();
             }
             catch
             {

@@ -52,7 +52,7 @@ def crc16(data):
 
 def protocol(revision, module_id):
     """The protocol the driver's DetermineProtocol derives from the revision and module id."""
-    if revision < 84:
+    if revision < 85:
         return REV1X if module_id in (0x15, 0x20, 0x21, 0x22, 0x24) else REV20
     if 85 <= revision <= 128:
         return REV20
@@ -66,7 +66,7 @@ def protocol(revision, module_id):
 class Module:
     def __init__(self, args, send):
         self.module_id, self.revision, self.flags = args.module, args.revision, args.flags
-        self.capacity, self.fs_size = args.capacity, args.fs_size
+        self.capacity, self.fs_size, self.noise = args.capacity, args.fs_size, args.noise
         self.rev = protocol(self.revision, self.module_id)
         self.send = send
         self.files = {}
@@ -160,7 +160,10 @@ class Module:
             crc = crc16(block)
             while True:
                 pid = (n + 1) & 0xFF
-                self.send(bytes([SOH, pid, 255 - pid]) + block + bytes([crc >> 8, crc & 0xFF]))
+                sent = block
+                if self.noise == n + 1:
+                    self.noise, sent = 0, bytes([block[0] ^ 0xFF]) + block[1:]
+                self.send(bytes([SOH, pid, 255 - pid]) + sent + bytes([crc >> 8, crc & 0xFF]))
                 if (yield) == ACK:
                     break
         self.send(bytes([EOT]))
@@ -240,7 +243,7 @@ class Module:
         elif code == 0x64:
             x, y, w, h = yield from self.take(4)
             if self.rev == REV1X:
-                w, h = w - x, h - y + 1
+                w, h = w - x + 1, h - y + 1
             yield from self.take((w * h + 7) // 8)
             self.log('direct bitmap at %d %d, %dx%d' % (x, y, w, h))
         elif code in (0x24, 0x5E):
@@ -379,6 +382,7 @@ def main():
     ap.add_argument('--fs-size', type=num, default=4096, help='size of the file system image')
     ap.add_argument('--i2c', action='store_true', help='play the serial-to-I2C bridge too')
     ap.add_argument('--mute', action='store_true', help='a module that never answers')
+    ap.add_argument('--noise', type=num, default=0, help='garble a byte of this XModem packet it sends, once')
     args = ap.parse_args()
 
     master, slave = os.openpty()

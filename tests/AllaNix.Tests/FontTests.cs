@@ -18,7 +18,6 @@ namespace AllaNix.Tests
             Mgf mgf;
             using (var font = new Font(FontFamily.GenericSansSerif, 12, FontStyle.Bold, GraphicsUnit.Pixel))
                 mgf = GenerateFont.MakeFont(name, font, 65, 67);
-            Directory.CreateDirectory(Path.Combine(_Folder, name));
             mgf.Save(Path.Combine(_Folder, name + ".mgf"));
             return mgf;
         }

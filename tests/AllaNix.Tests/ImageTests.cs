@@ -74,6 +74,22 @@ namespace AllaNix.Tests
         }
 
         [Fact]
+        public void TheOrdered4x4ChoiceDithersWithTheOrder4Matrix()
+        {
+            using (var form = Ui.Main())
+            using (var panel = Ui.Panel<UploadImage>(form))
+            {
+                var ramp = Ramp(40, 20);
+                typeof(UploadImage).GetField("pic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(panel, ramp);
+                Ui.Get<TextBox>(panel, "txtWidth").Text = "32";
+                Ui.Get<TextBox>(panel, "txtHeight").Text = "16";
+                Ui.Get<ComboBox>(panel, "cboDither").SelectedIndex = 4;
+                Assert.Equal(GlkImageTools.GetBitStream(ImgTools.Bayer4x4(ramp, new Size(32, 16), false), ProtocolRev.rev85),
+                    GlkImageTools.GetBitStream(Ui.Get<Bitmap>(panel, "ImgOutput"), ProtocolRev.rev85));
+            }
+        }
+
+        [Fact]
         public void AnimationUploadLeavesItsStreamOnTheModule()
         {
             var frames = new[] { Path.GetTempFileName() + ".png", Path.GetTempFileName() + ".png" };

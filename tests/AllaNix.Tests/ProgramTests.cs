@@ -58,6 +58,23 @@ namespace AllaNix.Tests
         }
 
         [Fact]
+        public void UploadFontSetsTheMetricsAndReportsAnAbsentPort()
+        {
+            using (var form = Ui.Main())
+            using (var panel = Ui.Panel<UploadFont>(form))
+            {
+                panel.PostInit();
+                Ui.Get<System.Windows.Forms.NumericUpDown>(panel, "udLeftMargin").Value = 2;
+                Ui.Click(panel, "panelEx10_Click");
+                Assert.Contains("font metrics (left top xspace yspace scroll) 2 0 1 1 64", Ui.Module.Logged());
+                // A port that is listed but that no device is behind.
+                Ui.Get<ComboBoxItem>(form, "cboPort").Items.Add("/tmp/ttyGLK-absent");
+                Ui.Get<ComboBoxItem>(form, "cboPort").SelectedItem = "/tmp/ttyGLK-absent";
+                Assert.Single(Ui.Messages(() => Ui.Click(panel, "panelEx10_Click")));
+            }
+        }
+
+        [Fact]
         public void DrawingSendsTheRectangleAndABitmapIdAbove255()
         {
             var stand = Ui.Module;

@@ -92,6 +92,36 @@ namespace AllaNix.Tests
         }
 
         [Fact]
+        public void OutsideDataIsNotTakenForARowMove()
+        {
+            using (var form = Ui.Main())
+            {
+                var panel = Panel(form, Script(Ui.Panel<ScriptPanel>(form)));
+                var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { "/tmp/a.txt" }), 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
+                typeof(ScriptPanel).GetMethod("ScriptListView_DragEnter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(panel, new object[] { panel, drop });
+                Assert.Equal(DragDropEffects.None, drop.Effect);
+            }
+        }
+
+        [Fact]
+        public void UploadSendsTheScriptFileAndReportsOneThatIsGone()
+        {
+            var file = Path.GetTempFileName();
+            File.WriteAllBytes(file, new byte[] { 0xFE, 0x58 });
+            using (var form = Ui.Main())
+            using (var panel = Ui.Panel<UploadScript>(form))
+            {
+                Ui.Get<TextBox>(panel, "textBox1").Text = file;
+                Ui.Get<NumericUpDown>(panel, "Slot").Value = 4;
+                Assert.Empty(Ui.Messages(() => Ui.Click(panel, "pnlUpload_Click")));
+                Assert.Contains("xmodem upload script 4: 2 bytes", Ui.Module.Logged());
+                File.Delete(file);
+                Assert.Single(Ui.Messages(() => Ui.Click(panel, "pnlUpload_Click")));
+            }
+        }
+
+        [Fact]
         public void PlaySendsTheScript()
         {
             using (var form = Ui.Main())

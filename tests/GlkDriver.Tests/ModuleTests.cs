@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Xunit;
@@ -46,9 +47,9 @@ namespace GlkDriver.Tests
             using (var stand = new StandInModule(("--revision " + revision).Split(' ')))
             using (var glk = stand.Open())
             {
-                Assert.True(glk.UploadBitmap(200, bitmap));
+                Assert.True(glk.UploadBitmap(300, bitmap));
                 Assert.True(glk.UploadFont(3, font));
-                Assert.Equal(GlkImageTools.GetGlkImageStream(bitmap, rev), glk.DownloadFile(UploadType.Bitmap, 200));
+                Assert.Equal(GlkImageTools.GetGlkImageStream(bitmap, rev), glk.DownloadFile(UploadType.Bitmap, 300));
                 Assert.Equal(font.GetFontStream(rev, false), glk.DownloadFile(UploadType.Font, 3));
             }
         }
@@ -91,14 +92,17 @@ namespace GlkDriver.Tests
         {
             var bitmap = StreamTests.Picture(40, 30, new Point(5, 5));
             var stream = GlkImageTools.GetGlkImageStream(bitmap, ProtocolRev.rev85);
-            using (var stand = new StandInModule())
+            // The first packet the module sends arrives garbled once and must be sent again.
+            using (var stand = new StandInModule("--noise", "1"))
             using (var glk = stand.Open())
             {
                 Assert.True(glk.UploadBitmap(9, bitmap, true));
                 Assert.Equal(stream, glk.DownloadFile(UploadType.Bitmap, 9));
+                File.Delete("bitmap 1.bin");
                 var back = glk.DownloadFile(FileType.Bitmap, 9, true);
                 Assert.Equal(stream, back.Take(stream.Length));
                 Assert.Equal(256, back.Length);
+                Assert.False(File.Exists("bitmap 1.bin"));
             }
         }
 
@@ -113,7 +117,10 @@ namespace GlkDriver.Tests
                 Assert.Equal(0x13, glk.GetModule());
                 glk.ClearDisplay();
                 glk.Write("via i2c");
-                Assert.Contains("clear screen \ntext: via i2c\n", stand.Logged());
+                // 24 bytes of bits, written in frames of 16 and 8.
+                glk.DirectWriteBitmap(0, 0, StreamTests.Picture(24, 8));
+                glk.ClearDisplay();
+                Assert.Contains("clear screen \ntext: via i2c\ndirect bitmap at 0 0, 24x8\nclear screen \n", stand.Logged());
             }
         }
 

@@ -66,13 +66,17 @@ namespace GlkDriver.Tests
                 var script = Load(glk, "SendString one", "SendString two", "SendString three");
                 script.Actions[2].Break = true;
                 var hits = new List<int>();
+                int ends = 0;
                 script.OnBreakpointHit += hits.Add;
+                script.OnEnd += () => ends++;
                 script.Run();
                 Assert.Equal(new[] { 2 }, hits);
                 Assert.Equal(2, script.CurrentLine);
+                Assert.Equal(0, ends);
                 Assert.EndsWith("text: onetwo\n", stand.Logged());
                 script.Run();
                 Assert.EndsWith("text: three\n", stand.Logged());
+                Assert.Equal(1, ends);
             }
         }
     }

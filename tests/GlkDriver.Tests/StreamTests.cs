@@ -42,11 +42,16 @@ namespace GlkDriver.Tests
             var font = new Mgf { FontName = "Tiny", Width = 3, Height = 2, StartCharacter = 65, EndCharacter = 66 };
             font.Images[65] = Picture(3, 2, new Point(0, 0));
             font.Images[66] = Picture(2, 2, new Point(1, 1));
-            // Save makes the header's folder; the glyph folder beside it is the caller's.
-            Directory.CreateDirectory(Path.Combine(dir, "tiny"));
+            // Save makes the header's folder and the glyph folder beside it.
             font.Save(Path.Combine(dir, "tiny.mgf"));
 
+            // Streamed and saved again straight after loading, the glyphs are read first.
             var loaded = Mgf.Load(Path.Combine(dir, "tiny.mgf"));
+            // header 4, table 2*3 = 10; glyph A is one byte, B starts at 11.
+            Assert.Equal(new byte[] { 3, 2, 65, 66, 0, 10, 3, 0, 11, 2, 0x80, 0x10 }, loaded.GetFontStream(ProtocolRev.rev20, false));
+            Mgf.Load(Path.Combine(dir, "tiny.mgf")).Save(Path.Combine(dir, "copy.mgf"));
+            Assert.Equal(2, Mgf.Load(Path.Combine(dir, "copy.mgf")).Images[66].Width);
+
             Assert.Equal("Tiny", loaded.FontName);
             Assert.Equal(3, loaded.Width);
             Assert.Equal(2, loaded.Height);
@@ -55,8 +60,6 @@ namespace GlkDriver.Tests
             Assert.Equal(2, loaded.Images[66].Width);
             Assert.Equal("No Warnings", loaded.Warnings);
 
-            // header 4, table 2*3 = 10; glyph A is one byte, B starts at 11.
-            Assert.Equal(new byte[] { 3, 2, 65, 66, 0, 10, 3, 0, 11, 2, 0x80, 0x10 }, loaded.GetFontStream(ProtocolRev.rev20, false));
             var rev1 = loaded.GetFontStream(ProtocolRev.rev1X, true);
             Assert.Equal(new byte[] { 0, 0, 3, 2, 65, 66, 0, 12, 3, 0, 13, 2 }, rev1.Take(12));
             Assert.Equal(new byte[] { 0xFE, 0xF7 }, rev1.Skip(12));

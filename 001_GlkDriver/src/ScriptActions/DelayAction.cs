@@ -31,8 +31,8 @@ namespace GlkDriver.ScriptActions
 
         public override bool ValidateParameters(string parameters)
         {
-            // A numeric delay or the interactive form is accepted; anything else fails.
-            return ( NumericStringParser.CanParseAsSingleInt(parameters) || this.IsInterActive(parameters) );
+            // A numeric delay of 0 or more or the interactive form is accepted; anything else fails.
+            return ( (NumericStringParser.CanParseAsSingleInt(parameters) && NumericStringParser.GetNumber(parameters) >= 0) || this.IsInterActive(parameters) );
         }
 
         public override bool SetParameters(string parameter)
@@ -78,7 +78,7 @@ namespace GlkDriver.ScriptActions
             }
             else
             {
-                // A negative value makes Thread.Sleep throw, except -1, which waits forever.
+                // Validation keeps the value at 0 or more, which Thread.Sleep takes.
                 Thread.Sleep(this._DelayMS);
             }
 

@@ -123,20 +123,26 @@ namespace GlkDriver.glk
             Dictionary<string, Type> TypeDictionary = GetLineTypes();
             Actions.Clear();
             StreamReader fileReader = File.OpenText(fileName);
-            string Line;
-            while ((Line = fileReader.ReadLine()) != null)
+            try
             {
-                string Action = Line.Split(@" ".ToCharArray())[0];
-                // Each line needs a space after the action code; a line that holds only the code
-                // makes Substring throw.
-                string Parameters = Line.Substring(Action.Length + 1);
+                string Line;
+                while ((Line = fileReader.ReadLine()) != null)
+                {
+                    string Action = Line.Split(@" ".ToCharArray())[0];
+                    // Each line needs a space after the action code; a line that holds only the
+                    // code makes Substring throw.
+                    string Parameters = Line.Substring(Action.Length + 1);
 
-                AbstractScriptAction NewLine = CreateLine(Action, Parameters);
+                    AbstractScriptAction NewLine = CreateLine(Action, Parameters);
 
-                Actions.Add(NewLine);
+                    Actions.Add(NewLine);
+                }
+                _FileName = fileName;
             }
-            _FileName = fileName;
-            fileReader.Close();
+            finally
+            {
+                fileReader.Close();
+            }
             _CurrentLine = 0;
         }
 
@@ -227,6 +233,9 @@ namespace GlkDriver.glk
                      
         public void Run()
         {
+            // A run that starts past the last line steps nothing, so only then is OnEnd raised
+            // below; otherwise the Step that passes the last line raises it.
+            bool AtEnd = _CurrentLine >= Actions.Count;
             while (_CurrentLine < Actions.Count)
             {
                 
@@ -247,8 +256,8 @@ namespace GlkDriver.glk
                     }
                 
             }
-            // OnEnd fires here as well as in Step, so a run that reaches the end raises it twice.
-            FireOnEnd();
+            if (AtEnd)
+                FireOnEnd();
         }
 
         public void Stop()

@@ -52,6 +52,11 @@ namespace CoreWidgets
             return Ordered(image, size, invert, 2, 0.5);
         }
 
+        public static Bitmap Bayer3x3(Bitmap image, Size size, bool invert)
+        {
+            return Ordered(image, size, invert, 3, 0.5);
+        }
+
         public static Bitmap Bayer4x4(Bitmap image, Size size, bool invert)
         {
             return Ordered(image, size, invert, 4, 0.5);
@@ -80,12 +85,15 @@ namespace CoreWidgets
         }
 
         /// <summary>
-        /// The Bayer matrix of an order that is a power of two, built from the one of half its order.
+        /// The Bayer matrix of an order that is a power of two, built from the one of half its order,
+        /// or the 3x3 one.
         /// </summary>
         private static int[,] Matrix(int order)
         {
             if (order == 1)
                 return new int[1, 1];
+            if (order == 3)
+                return new int[,] { { 0, 7, 3 }, { 6, 5, 2 }, { 4, 1, 8 } };
             int half = order / 2;
             int[,] small = Matrix(half);
             int[,] matrix = new int[order, order];

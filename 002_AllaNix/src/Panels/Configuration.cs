@@ -647,6 +647,9 @@ namespace AllaNix.Panels
 		private void UpdateBacklight()
 		{
 			IComminfo commInfo = this.Tag as IComminfo;
+			// An emptied box sends nothing until a number is typed again.
+			if (txtBacklight.Text == "")
+				return;
 
 			try
 			{
@@ -664,7 +667,8 @@ namespace AllaNix.Panels
 					else
 						status = BacklightStatus.Off;
 
-					glk.SetBacklight(status, (byte)brightness);
+					// The module takes at most 255 minutes.
+					glk.SetBacklight(status, (byte)Math.Min(brightness, 255));
 				}
 			}
 			catch (System.IO.FileNotFoundException)
@@ -969,6 +973,8 @@ namespace AllaNix.Panels
 
 		private void timer1_Tick(object sender, EventArgs e)
 		{
+			// Disabled first so the timer does not tick again under an error box.
+			timer1.Enabled = false;
 			IComminfo commInfo = this.Tag as IComminfo;
 			try
 			{

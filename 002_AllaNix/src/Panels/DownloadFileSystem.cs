@@ -124,8 +124,9 @@ namespace AllaNix.Panels
                         Application.DoEvents();
                         driver.OnUploadProgress += new UploadProgressDelegate(this.Driver_OnUploadProgress);
                         driver.Open(tag.Port, (uint)tag.Speed);
-                        // FileMode.Create truncates an existing file of the same name.
-                        using (FileStream stream = File.Open(dialog1.FileName, FileMode.Create))
+                        // The bytes are gathered here and the file is written only once all are
+                        // read, so a failed download leaves an existing file as it was.
+                        using (MemoryStream stream = new MemoryStream())
                         {
                             // The extension check ignores case. An .ebin file holds the EEPROM
                             // bytes followed directly by the file system bytes, with no separator
@@ -137,6 +138,7 @@ namespace AllaNix.Panels
                             }
                             byte[] buffer2 = driver.DownloadFileSystem();
                             stream.Write(buffer2, 0, buffer2.Length);
+                            File.WriteAllBytes(dialog1.FileName, stream.ToArray());
                             stream.Close();
                         }
                     }

@@ -252,8 +252,6 @@ namespace AllaNix.Panels
 				}
 				string fontDirectory = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) +
 					Path.DirectorySeparatorChar + @"BranotiaShapFonts";
-				// Mgf.Save makes the header's folder; the glyphs go in a folder named after the font.
-				Directory.CreateDirectory(Path.Combine(fontDirectory, mgf.FontName));
 				mgf.Save(Path.Combine(fontDirectory, mgf.FontName + ".mgf"));
 				ShowGlyphs(grid1, mgf);
 				lblResult.Text = String.Format("Saved {0} ({1}x{2}) to {3}", mgf.FontName, mgf.Width, mgf.Height, fontDirectory);

@@ -77,17 +77,23 @@ namespace AllaNix.Panels
                 return;
             // Sends each command's prefix bytes followed by each parameter's bytes in order. This
             // is the same byte stream that WriteBinary saves.
-            foreach (Command command in script_list)
+            try
             {
-                foreach (byte value in command.Value)
-                    driver.Write(value);
-                for (int i = 0; i < command.Parameters.Count; i++)
+                foreach (Command command in script_list)
                 {
-                    foreach (byte value in command.Parameters[i].Value)
+                    foreach (byte value in command.Value)
                         driver.Write(value);
+                    for (int i = 0; i < command.Parameters.Count; i++)
+                    {
+                        foreach (byte value in command.Parameters[i].Value)
+                            driver.Write(value);
+                    }
                 }
             }
-            CloseDisplay();
+            finally
+            {
+                CloseDisplay();
+            }
         }
         private void DeleteButton_Click(object sender, EventArgs e)
         {
@@ -149,7 +155,7 @@ namespace AllaNix.Panels
 
         private void CommandTreeView_ItemDrag(object sender, ItemDragEventArgs e)
         {
-            // Both lists drag with Link, and DragEnter accepts Link for any data.
+            // Both lists drag with Link, and DragEnter accepts Link only for their own items.
             DoDragDrop(e.Item, DragDropEffects.Link);
         }
         private void ScriptListView_ItemDrag(object sender, ItemDragEventArgs e)
@@ -158,7 +164,12 @@ namespace AllaNix.Panels
         }
         private void ScriptListView_DragEnter(object sender, DragEventArgs e)
         {
-            e.Effect = DragDropEffects.Link;
+            // Files and other outside data are refused: a drop of them would be taken for a move
+            // of the selected row.
+            if (e.Data.GetDataPresent(typeof(TreeNode)) || e.Data.GetDataPresent(typeof(ListViewItem)))
+                e.Effect = DragDropEffects.Link;
+            else
+                e.Effect = DragDropEffects.None;
         }
 
         private void ScriptListView_DragDrop(object sender, DragEventArgs e)

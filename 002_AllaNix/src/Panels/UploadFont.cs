@@ -625,6 +625,7 @@ namespace AllaNix.Panels
 							MessageBoxIcon.Exclamation) 
 							== DialogResult.No)
 						{
+							this.progressBar1.Visible = false;
 							return;
 						}
 					}
@@ -696,16 +697,27 @@ namespace AllaNix.Panels
 				return;
 			}
 
-			using (Glk driver = GLKFactory.BuildGLK(comInfo.I2C))
+			try
 			{
-				driver.Open(comInfo.Port, (uint)comInfo.Speed);
-				int id = (int)this.udFontId.Value;
-				driver.SelectFont(id);
-				driver.ClearDisplay();
-				driver.SetFontMetrics((int)(udLeftMargin.Value), (int)(udTopMargin.Value), (int)(udCharSpacing.Value), (int)(udLineSpacing.Value), (int)(udScroll.Value), chkSaveMetrics.Checked);
-				driver.SetCursorPosition(0, 0);
-				driver.Write("If you can read this the font metrics have been updated successfully..");
-				driver.Close();
+				using (Glk driver = GLKFactory.BuildGLK(comInfo.I2C))
+				{
+					driver.Open(comInfo.Port, (uint)comInfo.Speed);
+					int id = (int)this.udFontId.Value;
+					driver.SelectFont(id);
+					driver.ClearDisplay();
+					driver.SetFontMetrics((int)(udLeftMargin.Value), (int)(udTopMargin.Value), (int)(udCharSpacing.Value), (int)(udLineSpacing.Value), (int)(udScroll.Value), chkSaveMetrics.Checked);
+					driver.SetCursorPosition(0, 0);
+					driver.Write("If you can read this the font metrics have been updated successfully..");
+					driver.Close();
+				}
+			}
+			catch (FileNotFoundException)
+			{
+				MessageBox.Show("Unable to open port "+comInfo.Port, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show("Error communicating with display: "+ex.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 

@@ -320,6 +320,7 @@ namespace AllaNix.Panels
               this.txtHeight.TabIndex = 4;
               this.txtHeight.Text = "64";
               this.txtHeight.TextChanged += new System.EventHandler(this.txtWidth_TextChanged);
+              this.txtHeight.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox1_KeyPress);
               // 
               // picOutput
               // 
@@ -377,8 +378,17 @@ namespace AllaNix.Panels
 			OpenFileDialog f = new OpenFileDialog();
 			if(f.ShowDialog() == DialogResult.OK)
 			{
-				pic = Image.FromFile(f.FileName);
-                Bitmap bitmap = (Bitmap)pic;
+				Bitmap bitmap;
+				try
+				{
+					// GDI+ refuses a file that is no picture, and a metafile is no Bitmap.
+					bitmap = (Bitmap)Image.FromFile(f.FileName);
+				}
+				catch(Exception err)
+				{
+					MessageBox.Show("Unable to load " + f.FileName + ": " + err.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
+				}
 	            // GDI+ scales DrawImageUnscaled by the file's DPI, so the loaded bitmap gets the
 	            // resolution of a fresh bitmap and the preview shows one image pixel per screen
 	            // pixel.
@@ -387,7 +397,11 @@ namespace AllaNix.Panels
 	            // Mono's libgdiplus gives a new bitmap a resolution of 0, which SetResolution refuses.
 	            if (oBitmap.HorizontalResolution > 0)
 	                bitmap.SetResolution(oBitmap.HorizontalResolution, oBitmap.VerticalResolution);
+	            oBitmap.Dispose();
 
+	            // The picture loaded before is let go, which also frees its file.
+	            if (pic != null)
+	                pic.Dispose();
                 pic = bitmap; 
 
 				IComminfo i = (IComminfo)this.Tag;
@@ -447,6 +461,8 @@ namespace AllaNix.Panels
 		/// </summary>
 		private void DitherImage()
 		{
+			// The output shown so far, disposed once a new one replaces it.
+			Image Previous = ImgOutput;
 			try
 			{
 				bool Invert = chkInvert.Checked;
@@ -475,18 +491,20 @@ namespace AllaNix.Panels
 				{
 					ImgOutput = ImgTools.Bayer2x2((Bitmap)pic, new Size(OutputWidth, OutputHeight), Invert);
 				}
-				if(cboDither.SelectedIndex == 3)  // bayer 4x4
+				if(cboDither.SelectedIndex == 3)  // bayer 3x3
+				{
+					ImgOutput = ImgTools.Bayer3x3((Bitmap)pic, new Size(OutputWidth, OutputHeight), Invert);
+				}
+				if(cboDither.SelectedIndex == 4)  // ordered 4x4
 				{
 					ImgOutput = ImgTools.Bayer4x4((Bitmap)pic, new Size(OutputWidth, OutputHeight), Invert);
-				}
-				if(cboDither.SelectedIndex == 4)
-				{
-					ImgOutput = ImgTools.Ordered16x16((Bitmap)pic, new Size(OutputWidth, OutputHeight), Invert, 0.5);
 				}
 				if(cboDither.SelectedIndex == 5)  //ordered 16x
 				{
 					ImgOutput = ImgTools.Ordered16x16((Bitmap)pic, new Size(OutputWidth, OutputHeight), Invert, 0.5);
 				}					
+				if(Previous != null && Previous != ImgOutput)
+					Previous.Dispose();
 			}
 			catch
 			{
@@ -571,10 +589,10 @@ namespace AllaNix.Panels
 					progressBar1.Visible = false;
 
 					// The screen is cleared before the uploaded slot is drawn at the top-left
-					// corner. The slot is cast to a byte here, so 256 would wrap to 0.
+					// corner.
 					c.ClearDisplay();
 
-					c.DrawBitmap((byte)slot, 0, 0);
+					c.DrawBitmap(slot, 0, 0);
 				}
 			}
 			catch(SerialTimeoutException)

@@ -65,10 +65,19 @@ namespace AllaNix.Panels
             else
             {
                 byte[] buffer;
-                using (BinaryReader reader = new BinaryReader(File.OpenRead(this.textBox1.Text)))
+                try
                 {
-                    buffer = new byte[(int)reader.BaseStream.Length];
-                    reader.Read(buffer, 0, (int)reader.BaseStream.Length);
+                    using (BinaryReader reader = new BinaryReader(File.OpenRead(this.textBox1.Text)))
+                    {
+                        buffer = new byte[(int)reader.BaseStream.Length];
+                        reader.Read(buffer, 0, (int)reader.BaseStream.Length);
+                    }
+                }
+                catch (Exception)
+                {
+                    // The file may have been moved, deleted or locked since it was chosen.
+                    MessageBox.Show("There was problem loading your script", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    return;
                 }
                 IComminfo tag = this.Tag as IComminfo;
                 
