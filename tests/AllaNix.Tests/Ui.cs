@@ -26,12 +26,14 @@ namespace AllaNix.Tests
 
         /// <summary>
         /// The stand-in the main window finds: Mono reads its registry once a process, so it is
-        /// started before the first window lists the ports.
+        /// started, and the ports read, before a test starts another stand-in, which registers
+        /// its own port in its place.
         /// </summary>
         public static readonly StandInModule Module = new StandInModule();
 
         static Ui()
         {
+            SerialScan.GetPorts();
             AppDomain.CurrentDomain.ProcessExit += (s, e) => Module.Dispose();
         }
 
