@@ -287,16 +287,17 @@ namespace GlkDriver
             // characters 32 to 34 give 4 + 9 = 13 for the first glyph.
             int num =(this._EndCharacter -this._StartCharacter + 1) * 3;
             int count = list.Count + num;
+            // Images loads them from disk if they have not been read yet.
+            Bitmap[] Glyphs = this.Images;
             for (int i = this._StartCharacter; i <= this.EndCharacter; i++)
             {
-                // Images loads them from disk if they have not been read yet.
-                if (this.Images[i] != null)
+                if (Glyphs[i] != null)
                 {
 
                     list.Add((byte)((count + list2.Count) >> 8));
                     list.Add((byte)((count + list2.Count) & 0xff));
-                    list2.AddRange(GlkImageTools.GetBitStream(this.Images[i], revision, invert));
-                    list.Add((byte)this.Images[i].Width);
+                    list2.AddRange(GlkImageTools.GetBitStream(Glyphs[i], revision, invert));
+                    list.Add((byte)Glyphs[i].Width);
                 }
             }
             for (int j = 0; j < list2.Count; j++)
