@@ -533,20 +533,20 @@ namespace GlkDriver
             var SOH = (byte)Read();
             var pid = (byte)Read();
             var pidc = (byte)Read();
-            if ((SOH == 0x01) && (pid == packet) && (pidc == (255 - packet)))
+            var Header = (SOH == 0x01) && (pid == packet) && (pidc == (255 - packet));
+            // The data follows a wrong header too: it is read, so the packet sent again is read
+            // in step, and the packet is refused below.
+            for (byte i = 0; i < 128; i++)
             {
-                for (byte i = 0; i < 128; i++)
-                {
-                    Result[i] = (byte)Read();
+                Result[i] = (byte)Read();
 
-                }
             }
             var r1 = (byte)Read();
             var r2 = (byte)Read();
 
             var CRC = CalcCRC(Result);
 
-            if ((r1 == (byte)((CRC & 0xFF00) >> 8))
+            if (Header && (r1 == (byte)((CRC & 0xFF00) >> 8))
                   && (r2 == (byte)(CRC & 0xff)))
             {
                 Write(0x06);

@@ -160,10 +160,12 @@ class Module:
             crc = crc16(block)
             while True:
                 pid = (n + 1) & 0xFF
-                sent = block
+                head, sent = pid, block
                 if self.noise == n + 1:
+                    self.noise, head = -self.noise, pid ^ 0xFF
+                elif self.noise == -(n + 1):
                     self.noise, sent = 0, bytes([block[0] ^ 0xFF]) + block[1:]
-                self.send(bytes([SOH, pid, 255 - pid]) + sent + bytes([crc >> 8, crc & 0xFF]))
+                self.send(bytes([SOH, head, 255 - pid]) + sent + bytes([crc >> 8, crc & 0xFF]))
                 if (yield) == ACK:
                     break
         self.send(bytes([EOT]))
@@ -382,7 +384,7 @@ def main():
     ap.add_argument('--fs-size', type=num, default=4096, help='size of the file system image')
     ap.add_argument('--i2c', action='store_true', help='play the serial-to-I2C bridge too')
     ap.add_argument('--mute', action='store_true', help='a module that never answers')
-    ap.add_argument('--noise', type=num, default=0, help='garble a byte of this XModem packet it sends, once')
+    ap.add_argument('--noise', type=num, default=0, help='garble this XModem packet it sends, once in its header, then once in its data')
     args = ap.parse_args()
 
     master, slave = os.openpty()

@@ -92,7 +92,8 @@ namespace GlkDriver.Tests
         {
             var bitmap = StreamTests.Picture(40, 30, new Point(5, 5));
             var stream = GlkImageTools.GetGlkImageStream(bitmap, ProtocolRev.rev85);
-            // The first packet the module sends arrives garbled once and must be sent again.
+            // The first packet the module sends arrives garbled in its header, then in its data,
+            // and must be sent again each time.
             using (var stand = new StandInModule("--noise", "1"))
             using (var glk = stand.Open())
             {
