@@ -171,8 +171,7 @@ namespace GlkDriver
             len = Read();
             if (len == NAK)
             {
-                var result = -1;
-                result = Read();
+                var result = Read();
                 if (result == -1)
                 {
                     return Result;
@@ -185,7 +184,7 @@ namespace GlkDriver
                   | (Read() << 24);
 
 
-            Write(0x43);
+            Write(C);
             if ((len % 128) != 0)
             {
                 len += 128;
@@ -275,8 +274,6 @@ namespace GlkDriver
 
         private void QueueInput(byte Value)
         {
-            var data = new byte[] { Value };
-
             if (CaptureEltator)
                 EltatorSpecialArray.Add(Value);
 
@@ -470,7 +467,7 @@ namespace GlkDriver
             var crc = 0;
             for (var i = 0; i < data.Length; i++)
             {
-                crc = crc ^ (int)data[i] << 8;
+                crc = crc ^ data[i] << 8;
                 for (var j = 0; j < 8; j++)
                 {
                     if ((crc & 0x8000) != 0)
@@ -530,10 +527,10 @@ namespace GlkDriver
         private byte[] ReceivePacket(byte packet)
         {
             var Result = new byte[128];
-            var SOH = (byte)Read();
+            var start = (byte)Read();
             var pid = (byte)Read();
             var pidc = (byte)Read();
-            var Header = (SOH == 0x01) && (pid == packet) && (pidc == (255 - packet));
+            var HeaderValid = (start == SOH) && (pid == packet) && (pidc == (255 - packet));
             // The data follows a wrong header too: it is read, so the packet sent again is read
             // in step, and the packet is refused below.
             for (byte i = 0; i < 128; i++)
@@ -546,14 +543,14 @@ namespace GlkDriver
 
             var CRC = CalcCRC(Result);
 
-            if (Header && (r1 == (byte)((CRC & 0xFF00) >> 8))
+            if (HeaderValid && (r1 == (byte)((CRC & 0xFF00) >> 8))
                   && (r2 == (byte)(CRC & 0xff)))
             {
-                Write(0x06);
+                Write(ACK);
             }
             else
             {
-                Write(0x15);
+                Write(NAK);
                 return null;
             }
             return Result;
@@ -759,7 +756,7 @@ namespace GlkDriver
 
             var Stream = new byte[len];
 
-            Write(0x43);
+            Write(C);
             var offset = 0;
             var lastpercent = 0;
             while (offset < len)
@@ -977,10 +974,8 @@ namespace GlkDriver
                 {
                     Write(0xFE);
                     Write(58);
-                    var h0 = 64;
-                    var h1 = 128;
-                    Write((byte)h0);
-                    Write((byte)h1);
+                    Write(64);
+                    Write(128);
                     _FlowControl = true;
                 }
                 else
@@ -1401,9 +1396,9 @@ namespace GlkDriver
             data[10] = (byte)((Data.Length & 0xff0000) >> 16);
             Write(data);
             var result = (byte)Read();
-            if ((result) == 0x15)
+            if (result == NAK)
             {
-                if (result != 'C')
+                if (result != C)
                 {
                     return false;
                 }
@@ -1456,23 +1451,23 @@ namespace GlkDriver
             {
                 case UploadType.Script:
                     Write(0x5c);
-                    Write(2);
+                    Write((byte)UploadType.Script);
                     break;
                 case UploadType.NineSlice:
                     Write(0x5c);
-                    Write(3);
+                    Write((byte)UploadType.NineSlice);
                     break;
                 case UploadType.Animation:
                     Write(0x5c);
-                    Write(4);
+                    Write((byte)UploadType.Animation);
                     break;
                 case UploadType.BitmapMask:
                     Write(0x5c);
-                    Write(5);
+                    Write((byte)UploadType.BitmapMask);
                     break;
                 case UploadType.NineSliceMask:
                     Write(0x5c);
-                    Write(6);
+                    Write((byte)UploadType.NineSliceMask);
                     break;
                 case UploadType.Font:
                 case UploadType.Bitmap:
@@ -1794,7 +1789,7 @@ namespace GlkDriver
         public void DrawRoundedRectangle(int x1, int y1, int w, int h, int radius)
         {
             Write(0xFE);
-            Write((byte)'\x007f');
+            Write(0x7F);
             Write((byte)(x1 >> 8));
             Write((byte)x1);
             Write((byte)(y1 >> 8));
@@ -1810,7 +1805,7 @@ namespace GlkDriver
         public void DrawFilledRoundedRectangle(int x1, int y1, int w, int h, int radius)
         {
             Write(0xFE);
-            Write((byte)'\x0080');
+            Write(0x80);
             Write((byte)(x1 >> 8));
             Write((byte)x1);
             Write((byte)(y1 >> 8));
@@ -1843,7 +1838,7 @@ namespace GlkDriver
         public void ShiftStripChart(byte id, byte value)
         {
             Write(0xFE);
-            Write((byte)'\x006f');
+            Write(0x6F);
             Write(id);
             Write(value);
         }
@@ -1851,7 +1846,7 @@ namespace GlkDriver
         public void DrawFilledRoundedRectangle(byte x1, byte y1, byte x2, byte y2, byte radius)
         {
             Write(0xFE);
-            Write((byte)'\x0081');
+            Write(0x81);
             Write(x1);
             Write(y1);
             Write(x2);
@@ -1862,7 +1857,7 @@ namespace GlkDriver
         public void DrawElipse(byte x, byte y, byte xradius, byte yradius)
         {
             Write(0xFE);
-            Write((byte)125);
+            Write(125);
             Write(x);
             Write(y);
             Write(xradius);
@@ -1872,7 +1867,7 @@ namespace GlkDriver
         public void DrawFilledElipse(byte x, byte y, byte xradius, byte yradius)
         {
             Write(0xFE);
-            Write((byte)'\x007f');
+            Write(0x7F);
             Write(x);
             Write(y);
             Write(xradius);
