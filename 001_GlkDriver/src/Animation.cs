@@ -39,21 +39,21 @@ namespace GlkDriver
             // Start offset is the header size: 1 count byte plus 6 bytes per frame (4 offset + 2
             // time). With 2 frames that is 13.
             int FileSize = 1 + _Frames.Count * 6;
-            List<byte> BitArray = new List<byte>();
-            BitArray.Add((byte)(_Frames.Count & 0xFF));
+            List<byte> ByteStream = new List<byte>();
+            ByteStream.Add((byte)(_Frames.Count & 0xFF));
             // Before rev85 the count takes two bytes, so every offset moves up by one.
             if (!ProtocolHelper.Atleast(rev, ProtocolRev.rev85))
             {
-                BitArray.Add((byte)((_Frames.Count & 0xFF00) >> 8));
+                ByteStream.Add((byte)((_Frames.Count & 0xFF00) >> 8));
                 FileSize++;
             }
             
             for (int Frame = 0; Frame < _Frames.Count; Frame++)
             {
-                BitArray.Add((byte)(FileSize & 0xFF));
-                BitArray.Add((byte)((FileSize & 0xFF00) >> 8));
-                BitArray.Add((byte)((FileSize & 0xFF0000) >> 16));
-                BitArray.Add((byte)((FileSize & 0xFF000000) >> 24));
+                ByteStream.Add((byte)(FileSize & 0xFF));
+                ByteStream.Add((byte)((FileSize & 0xFF00) >> 8));
+                ByteStream.Add((byte)((FileSize & 0xFF0000) >> 16));
+                ByteStream.Add((byte)((FileSize & 0xFF000000) >> 24));
                 // Each image is encoded here just to learn its length, then encoded again when its
                 // bytes are written below. A null image gives null, and .Length then throws.
                 byte[] ImageBits = GlkImageTools.GetGlkImageStream(_Frames[Frame].Image,rev);
@@ -62,18 +62,18 @@ namespace GlkDriver
 
             for (int Frame = 0; Frame < _Frames.Count; Frame++)
             {
-                BitArray.Add((byte)((_Frames[Frame].Time & 0x00FF)));
-                BitArray.Add((byte)((_Frames[Frame].Time & 0xFF00) >> 8));
+                ByteStream.Add((byte)((_Frames[Frame].Time & 0x00FF)));
+                ByteStream.Add((byte)((_Frames[Frame].Time & 0xFF00) >> 8));
             }
 
             for (int Frame = 0; Frame < _Frames.Count; Frame++)
             {
                 byte[] ImageBits = GlkImageTools.GetGlkImageStream(_Frames[Frame].Image, rev);
-                BitArray.AddRange(ImageBits);
+                ByteStream.AddRange(ImageBits);
             }
 
 
-            return BitArray.ToArray();
+            return ByteStream.ToArray();
         }
     }
 }

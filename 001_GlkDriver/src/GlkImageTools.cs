@@ -37,10 +37,9 @@ namespace GlkDriver
         static private byte[] GetHorizontalBitStream(Bitmap bitmap, bool invert)
         {
             ArrayList arrayList = new ArrayList();
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = 0;
+            int bit = 0;
+            int value = 0;
+            int mask = 0;
             for (int i = 0; i < bitmap.Height; i++)
             {
                 for (int j = 0; j < bitmap.Width; j++)
@@ -50,46 +49,44 @@ namespace GlkDriver
                     {
                         // Packs MSB first. The bytes run on across rows with no padding, so a row
                         // of width 10 ends partway through a byte.
-                        num3 = 128 >> num;
+                        mask = 128 >> bit;
                     }
                     else
                     {
-                        num3 = 0;
+                        mask = 0;
                     }
-                    num2 |= num3;
-                    num++;
-                    if (num == 8)
+                    value |= mask;
+                    bit++;
+                    if (bit == 8)
                     {
                         if (!invert)
                         {
-                            arrayList.Add((byte)num2);
+                            arrayList.Add((byte)value);
                         }
                         else
                         {
-                            arrayList.Add((byte)~num2);
+                            arrayList.Add((byte)~value);
                         }
-                        num4++;
-                        num2 = 0;
-                        num = 0;
+                        value = 0;
+                        bit = 0;
                     }
 
                 }
             }
             // Sends the last partial byte, with its unused low bits left at 0 (or at 1 when
             // inverted).
-            if (num != 0)
+            if (bit != 0)
             {
                 if (!invert)
                 {
-                    arrayList.Add((byte)num2);
+                    arrayList.Add((byte)value);
                 }
                 else
                 {
-                    arrayList.Add((byte)~num2);
+                    arrayList.Add((byte)~value);
                 }
-                num4++;
-                num2 = 0;
-                num = 0;
+                value = 0;
+                bit = 0;
             }
             return (byte[])arrayList.ToArray(typeof(byte));
 
@@ -99,10 +96,9 @@ namespace GlkDriver
         static private byte[] GetVerticalBitStream(Bitmap bitmap, bool invert)
         {
             ArrayList arrayList = new ArrayList();
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = 0;
+            int bit = 0;
+            int value = 0;
+            int mask = 0;
             for (int i = 0; i < bitmap.Width; i++)
             {
                 for (int j = 0; j < bitmap.Height; j++)
@@ -111,44 +107,42 @@ namespace GlkDriver
                     {
                         // Packs LSB first, down each column, and runs on across columns with no
                         // padding.
-                        num3 = 1 << num;
+                        mask = 1 << bit;
                     }
                     else
                     {
-                        num3 = 0;
+                        mask = 0;
                     }
-                    num2 |= num3;
-                    num++;
-                    if (num == 8)
+                    value |= mask;
+                    bit++;
+                    if (bit == 8)
                     {
                         if (!invert)
                         {
-                            arrayList.Add((byte)num2);
+                            arrayList.Add((byte)value);
                         }
                         else
                         {
-                            arrayList.Add((byte)~num2);
+                            arrayList.Add((byte)~value);
                         }
-                        num4++;
-                        num2 = 0;
-                        num = 0;
+                        value = 0;
+                        bit = 0;
                     }
 
                 }
             }
-            if (num != 0)
+            if (bit != 0)
             {
                 if (!invert)
                 {
-                    arrayList.Add((byte)num2);
+                    arrayList.Add((byte)value);
                 }
                 else
                 {
-                    arrayList.Add((byte)~num2);
+                    arrayList.Add((byte)~value);
                 }
-                num4++;
-                num2 = 0;
-                num = 0;
+                value = 0;
+                bit = 0;
             }
             return (byte[])arrayList.ToArray(typeof(byte));
 

@@ -166,8 +166,8 @@ namespace GlkDriver
         /// </summary>
         public override void KickWatchDog()
         {
-            this.Write((byte)0xFE);
-            this.Write((byte)0xFD);
+            this.Write(0xFE);
+            this.Write(0xFD);
             this.Write((byte)'M');//0x4D
             this.Write((byte)'O');
             this.Write((byte)'u');

@@ -53,9 +53,8 @@ namespace GlkDriver
             {
                 // The folder is the file name up to its first dot; a name with no dot makes
                 // Substring throw.
-                FileInfo File = new FileInfo(this._FullName);
-                string Fontpath = File.Directory.FullName + Path.DirectorySeparatorChar + File.Name.Substring(0, File.Name.IndexOf(".")) + Path.DirectorySeparatorChar;
-                return Fontpath;
+                FileInfo fontFile = new FileInfo(this._FullName);
+                return fontFile.Directory.FullName + Path.DirectorySeparatorChar + fontFile.Name.Substring(0, fontFile.Name.IndexOf(".")) + Path.DirectorySeparatorChar;
             }
         }
         public String FontName
@@ -153,7 +152,7 @@ namespace GlkDriver
                 }
                 else
                 {
-                    FontFile.WriteByte((byte)0x00);
+                    FontFile.WriteByte(0);
                 }
             }
             FontFile.WriteByte((byte)this._Height);
@@ -228,25 +227,25 @@ namespace GlkDriver
                 {
                     // The image is copied into a new bitmap and the loaded one is disposed, so the
                     // .bmp file is not left locked.
-                    Bitmap bitmap8 = (Bitmap)Bitmap.FromFile(this.FontPath + i.ToString() + ".bmp");
-                    Bitmap bitmap = new Bitmap(bitmap8.Width, bitmap8.Height);
+                    Bitmap loaded = (Bitmap)Bitmap.FromFile(this.FontPath + i.ToString() + ".bmp");
+                    Bitmap bitmap = new Bitmap(loaded.Width, loaded.Height);
 
-                    if (bitmap8.Height != this.Height)
+                    if (loaded.Height != this.Height)
                     {
-                        this.Warnings = this.Warnings + String.Format("Character :{0} expected height :{1}, Actual height:{2}\r\n", i, this.Height, bitmap8.Height);
+                        this.Warnings = this.Warnings + String.Format("Character :{0} expected height :{1}, Actual height:{2}\r\n", i, this.Height, loaded.Height);
                     }
 
                     // Mono's libgdiplus reads a .bmp's resolution as 0, which SetResolution refuses.
-                    if (bitmap8.HorizontalResolution > 0)
-                        bitmap.SetResolution(bitmap8.HorizontalResolution, bitmap8.VerticalResolution);
-                    using (Graphics g = Graphics.FromImage((Image)bitmap))
+                    if (loaded.HorizontalResolution > 0)
+                        bitmap.SetResolution(loaded.HorizontalResolution, loaded.VerticalResolution);
+                    using (Graphics g = Graphics.FromImage(bitmap))
                     {
 
                         g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
-                        g.DrawImage((Image)bitmap8, 0, 0);
+                        g.DrawImage(loaded, 0, 0);
                     }
                     this._Images[i] = bitmap;
-                    bitmap8.Dispose();
+                    loaded.Dispose();
                 }
                 catch (Exception)
                 {
@@ -269,7 +268,7 @@ namespace GlkDriver
         public byte[] GetFontStream(ProtocolRev revision, bool invert)
         {
             ArrayList list = new ArrayList();
-            ArrayList list2 = new ArrayList();
+            ArrayList glyphBits = new ArrayList();
 
             // rev1X puts two zero bytes in front of the header.
             if (revision == ProtocolRev.rev1X)
@@ -285,8 +284,8 @@ namespace GlkDriver
 
             // The offsets assume every slot in the range is filled. Example: with no prefix,
             // characters 32 to 34 give 4 + 9 = 13 for the first glyph.
-            int num =(this._EndCharacter -this._StartCharacter + 1) * 3;
-            int count = list.Count + num;
+            int tableSize =(this._EndCharacter -this._StartCharacter + 1) * 3;
+            int dataStart = list.Count + tableSize;
             // Images loads them from disk if they have not been read yet.
             Bitmap[] Glyphs = this.Images;
             for (int i = this._StartCharacter; i <= this.EndCharacter; i++)
@@ -294,15 +293,15 @@ namespace GlkDriver
                 if (Glyphs[i] != null)
                 {
 
-                    list.Add((byte)((count + list2.Count) >> 8));
-                    list.Add((byte)((count + list2.Count) & 0xff));
-                    list2.AddRange(GlkImageTools.GetBitStream(Glyphs[i], revision, invert));
+                    list.Add((byte)((dataStart + glyphBits.Count) >> 8));
+                    list.Add((byte)((dataStart + glyphBits.Count) & 0xff));
+                    glyphBits.AddRange(GlkImageTools.GetBitStream(Glyphs[i], revision, invert));
                     list.Add((byte)Glyphs[i].Width);
                 }
             }
-            for (int j = 0; j < list2.Count; j++)
+            for (int j = 0; j < glyphBits.Count; j++)
             {
-                list.Add((byte)list2[j]);
+                list.Add((byte)glyphBits[j]);
             }
             return (byte[])list.ToArray(typeof(byte));
         }

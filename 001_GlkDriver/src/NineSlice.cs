@@ -38,29 +38,29 @@ namespace GlkDriver
         /// </summary>
         public byte[] GetByteStream(ProtocolRev rev)
         {
-            List<byte> BitArray = new List<byte>();
+            List<byte> ByteStream = new List<byte>();
             byte[] ImageBits = GlkImageTools.GetGlkImageStream(_NineSliceBitmaps[0].Image, rev);
 
             //basically a bitmap header
-            BitArray.Add((byte)((ImageBits[0]) & 0x00FF)); //width
-            BitArray.Add((byte)((ImageBits[1]) & 0x00FF));//height
+            ByteStream.Add((byte)((ImageBits[0]) & 0x00FF)); //width
+            ByteStream.Add((byte)((ImageBits[1]) & 0x00FF));//height
 
             // Only the low byte of each inset is kept.
-            BitArray.Add((byte)((_NineSliceBitmaps[0].Top) & 0x00FF));
-            BitArray.Add((byte)((_NineSliceBitmaps[0].Bottom) & 0x00FF));
-            BitArray.Add((byte)((_NineSliceBitmaps[0].Left) & 0x00FF));
-            BitArray.Add((byte)((_NineSliceBitmaps[0].Right) & 0x00FF));
+            ByteStream.Add((byte)((_NineSliceBitmaps[0].Top) & 0x00FF));
+            ByteStream.Add((byte)((_NineSliceBitmaps[0].Bottom) & 0x00FF));
+            ByteStream.Add((byte)((_NineSliceBitmaps[0].Left) & 0x00FF));
+            ByteStream.Add((byte)((_NineSliceBitmaps[0].Right) & 0x00FF));
 
             //copy the rest of the bits
             for (int i = 2; i < ImageBits.Length; i++)
             {
-                BitArray.Add(ImageBits[i]);
+                ByteStream.Add(ImageBits[i]);
             }
 
             // A copy is also written to the working folder each time this runs.
-            System.IO.File.WriteAllBytes("nineslicemask.bin", BitArray.ToArray());
+            System.IO.File.WriteAllBytes("nineslicemask.bin", ByteStream.ToArray());
 
-            return BitArray.ToArray();
+            return ByteStream.ToArray();
         }
     }
 }
