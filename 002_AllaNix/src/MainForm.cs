@@ -1225,10 +1225,10 @@ namespace AllaNix
       private void FillPortList()
       {
          cboPort.Items.Clear();
-         string[] _ports = SerialScan.GetPorts();
-         for ( int i = 0; i < _ports.Length; i++ )
+         string[] ports = SerialScan.GetPorts();
+         for ( int i = 0; i < ports.Length; i++ )
          {
-            cboPort.Items.Add ( _ports[i] );
+            cboPort.Items.Add ( ports[i] );
          }
          // With no ports found nothing is selected, and Port then reports "Unknown".
          if ( cboPort.Items.Count > 0 )
@@ -1362,10 +1362,10 @@ namespace AllaNix
          {
             // The driver is disposed when the block ends, including when Open or PurgeMemory
             // throws.
-            using ( Glk can = GLKFactory.BuildGLK ( ci.I2C ) )
+            using ( Glk glk = GLKFactory.BuildGLK ( ci.I2C ) )
             {
-               can.Open ( ci.Port, ( uint ) ci.Speed );
-               can.PurgeMemory();
+               glk.Open ( ci.Port, ( uint ) ci.Speed );
+               glk.PurgeMemory();
             }
          }
          catch ( System.IO.FileNotFoundException )

@@ -21,13 +21,13 @@ namespace AllaNix
                 return new String[0];
             }
             String[] names = Root.GetValueNames();
-            String[] APorts = new String[names.Length];
+            String[] ports = new String[names.Length];
             for (int i = 0; i < names.Length; ++i)
             {
                 // The returned entries are the value data, such as COM1, not the value names.
-                APorts[i] = (String)Root.GetValue(names[i]);
+                ports[i] = (String)Root.GetValue(names[i]);
             }
-            return APorts;
+            return ports;
         }
     }
 }

@@ -177,9 +177,9 @@ namespace AllaNix.Panels
 
 		private void pnlUpload_Click(object sender, System.EventArgs e)
 		{
-			IComminfo i = (IComminfo)this.Tag;
+			IComminfo commInfo = (IComminfo)this.Tag;
 
-			if (i.Port == "Unknown")
+			if (commInfo.Port == "Unknown")
 			{
 				MessageBox.Show("No Comport selected", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
@@ -195,14 +195,14 @@ namespace AllaNix.Panels
 					animation.AddFrame(new Bitmap((string)row.Cells[0].Value), UInt16.Parse(row.Cells[1].Value.ToString()));
 				}
 
-				using (Glk c = GLKFactory.BuildGLK(i.I2C))
+				using (Glk glk = GLKFactory.BuildGLK(commInfo.I2C))
 				{
-					c.Timeout = 10000;
-					c.Open(i.Port, (uint)i.Speed);
+					glk.Timeout = 10000;
+					glk.Open(commInfo.Port, (uint)commInfo.Speed);
 
 					progressBar1.Visible = true;
-					c.OnUploadProgress += new UploadProgressDelegate(Driver_OnUploadProgress);
-					if (!c.UploadAnimation((int)udSlot.Value, animation))
+					glk.OnUploadProgress += new UploadProgressDelegate(Driver_OnUploadProgress);
+					if (!glk.UploadAnimation((int)udSlot.Value, animation))
 					{
 						MessageBox.Show("There was a problem uploading the animation to the device..", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}

@@ -109,9 +109,9 @@ namespace AllaNix.Panels
 
         private void pnlDownload_Click(object sender, EventArgs e)
         {
-            SaveFileDialog dialog1 = new SaveFileDialog();
-            dialog1.Filter = "File System and EEPROM (*.ebin)|*.ebin|File System Only (*.bin)|*.bin";
-            if (dialog1.ShowDialog() == DialogResult.OK)
+            SaveFileDialog dialog = new SaveFileDialog();
+            dialog.Filter = "File System and EEPROM (*.ebin)|*.ebin|File System Only (*.bin)|*.bin";
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
                 IComminfo tag = this.Tag as IComminfo;
                 try
@@ -131,14 +131,14 @@ namespace AllaNix.Panels
                             // The extension check ignores case. An .ebin file holds the EEPROM
                             // bytes followed directly by the file system bytes, with no separator
                             // or length between them. A .bin file holds only the file system.
-                            if (dialog1.FileName.Substring(dialog1.FileName.LastIndexOf(".")).ToLower() == ".ebin")
+                            if (dialog.FileName.Substring(dialog.FileName.LastIndexOf(".")).ToLower() == ".ebin")
                             {
-                                byte[] buffer = driver.EEpromDownload();
-                                stream.Write(buffer, 0, buffer.Length);
+                                byte[] eeprom = driver.EEpromDownload();
+                                stream.Write(eeprom, 0, eeprom.Length);
                             }
-                            byte[] buffer2 = driver.DownloadFileSystem();
-                            stream.Write(buffer2, 0, buffer2.Length);
-                            File.WriteAllBytes(dialog1.FileName, stream.ToArray());
+                            byte[] fileSystem = driver.DownloadFileSystem();
+                            stream.Write(fileSystem, 0, fileSystem.Length);
+                            File.WriteAllBytes(dialog.FileName, stream.ToArray());
                             stream.Close();
                         }
                     }
@@ -148,9 +148,9 @@ namespace AllaNix.Panels
                 {
                     MessageBox.Show("Error communicating with display: " + exception.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
-                catch (Exception exception2)
+                catch (Exception exception)
                 {
-                    MessageBox.Show("Error communicating with display: " + exception2.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("Error communicating with display: " + exception.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
                 finally
                 {

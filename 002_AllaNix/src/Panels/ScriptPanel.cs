@@ -284,11 +284,11 @@ namespace AllaNix.Panels
                     {
                         // The prefix is space-separated decimal bytes, for example "254 88"
                         // becomes {254, 88}.
-                        string[] Command = parameter.Attributes["Value"].Value.Split(' ');
-                        Byte[] CommandValues = new Byte[Command.Length];
-                        for (int i = 0; i < Command.Length; i++)
+                        string[] CommandTokens = parameter.Attributes["Value"].Value.Split(' ');
+                        Byte[] CommandValues = new Byte[CommandTokens.Length];
+                        for (int i = 0; i < CommandTokens.Length; i++)
                         {
-                            CommandValues[i] = Convert.ToByte(Command[i]);
+                            CommandValues[i] = Convert.ToByte(CommandTokens[i]);
                         }
                         newCommand.Value = CommandValues;
                     }
@@ -392,7 +392,7 @@ namespace AllaNix.Panels
                 // The name is everything before the last space, so command names may contain
                 // spaces. For example, "Draw Line 4" gives the name "Draw Line" and 4 parameters.
                 string name = scriptText[i].Remove(scriptText[i].LastIndexOf(' '));
-                int nop = Convert.ToInt32(scriptText[i].Remove(0, (scriptText[i].LastIndexOf(' ') + 1)));
+                int parameterCount = Convert.ToInt32(scriptText[i].Remove(0, (scriptText[i].LastIndexOf(' ') + 1)));
                 Command command = new Command(name);
                 i++;
                 // The first token on the value line is the "Command" label and is skipped.
@@ -402,7 +402,7 @@ namespace AllaNix.Panels
                 {
                     command.Value[j] = Convert.ToByte(value[j + 1]);
                 }
-                for (int x = 0; x < nop; x++)
+                for (int x = 0; x < parameterCount; x++)
                 {
                     i++;
                     string[] parameter = scriptText[i].Split(' ');
@@ -437,12 +437,12 @@ namespace AllaNix.Panels
                 {
                     byte value2 = br.ReadByte();
                     i++;
-                    Byte[] Temp = new Byte[] { value, value2 };
+                    Byte[] Prefix = new Byte[] { value, value2 };
                     foreach (CommandGroup commandGroup in command_list)
                     {
                         foreach (Command command in commandGroup.Commands)
                         {
-                            if (command.Value.SequenceEqual(Temp))
+                            if (command.Value.SequenceEqual(Prefix))
                             {
                                 Command newCommand = command.DeepClone();
                                 // Parameter bytes are read inside the match. A 0xFE byte in

@@ -91,11 +91,11 @@ namespace AllaNix.Panels
 
         private void pnlUpload_Click(object sender, EventArgs e)
         {
-            OpenFileDialog dialog1 = new OpenFileDialog();
-            dialog1.Filter = "File System and EEPROM (*.ebin)|*.ebin|File System Only (*.bin)|*.bin";
-            if (dialog1.ShowDialog() == DialogResult.OK)
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Filter = "File System and EEPROM (*.ebin)|*.ebin|File System Only (*.bin)|*.bin";
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                UploadFile(dialog1.FileName);
+                UploadFile(dialog.FileName);
             }
         }
 

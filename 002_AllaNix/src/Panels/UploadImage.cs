@@ -404,11 +404,11 @@ namespace AllaNix.Panels
 	                pic.Dispose();
                 pic = bitmap; 
 
-				IComminfo i = (IComminfo)this.Tag;
+				IComminfo commInfo = (IComminfo)this.Tag;
 				// The size fields shrink to the picture only when it is strictly smaller than the
 				// display in both dimensions. Otherwise they keep the display size. Setting the
 				// text fires TextChanged, which dithers again.
-				if(i.LcdWidth > pic.Width && i.LcdHeight > pic.Height)
+				if(commInfo.LcdWidth > pic.Width && commInfo.LcdHeight > pic.Height)
 				{
 					txtWidth.Text = pic.Width.ToString();
 					txtHeight.Text = pic.Height.ToString();
@@ -559,10 +559,10 @@ namespace AllaNix.Panels
 
 		private void pnlUpload_Click(object sender, System.EventArgs e)
 		{
-			IComminfo i = (IComminfo)this.Tag;
+			IComminfo commInfo = (IComminfo)this.Tag;
 
             // Uploading is refused until a port has been chosen.
-            if (i.Port == "Unknown")
+            if (commInfo.Port == "Unknown")
             {
                 MessageBox.Show("No Comport selected", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -572,27 +572,27 @@ namespace AllaNix.Panels
 			{
 				this.Cursor = Cursors.WaitCursor;
 				
-				using(Glk c = GLKFactory.BuildGLK(i.I2C))
+				using(Glk glk = GLKFactory.BuildGLK(commInfo.I2C))
 				{
-					c.Timeout = 10000;
+					glk.Timeout = 10000;
 
 					// Non-numeric or empty slot text throws here and is reported by the general
 					// handler.
 					int slot = int.Parse(txtSlot.Text);                    			
 					
-					c.Open(i.Port, (uint)i.Speed);
+					glk.Open(commInfo.Port, (uint)commInfo.Speed);
 
 					progressBar1.Visible = true;
 					// The handler is attached before the upload so progress events reach the bar.
-					c.OnUploadProgress += new UploadProgressDelegate(Driver_OnUploadProgress);
-					c.UploadBitmap(slot, (Bitmap)ImgOutput);
+					glk.OnUploadProgress += new UploadProgressDelegate(Driver_OnUploadProgress);
+					glk.UploadBitmap(slot, (Bitmap)ImgOutput);
 					progressBar1.Visible = false;
 
 					// The screen is cleared before the uploaded slot is drawn at the top-left
 					// corner.
-					c.ClearDisplay();
+					glk.ClearDisplay();
 
-					c.DrawBitmap(slot, 0, 0);
+					glk.DrawBitmap(slot, 0, 0);
 				}
 			}
 			catch(SerialTimeoutException)

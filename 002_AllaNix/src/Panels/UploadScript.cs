@@ -35,14 +35,14 @@ namespace AllaNix.Panels
 
         private void GetFileName()
         {
-            OpenFileDialog dialog1 = new OpenFileDialog();
-            dialog1.Filter = "Binary Script Files (*.bin)|*.bin|All files (*.*)|*.*";
-            dialog1.RestoreDirectory = true;
-            if (dialog1.ShowDialog() == DialogResult.OK)
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Filter = "Binary Script Files (*.bin)|*.bin|All files (*.*)|*.*";
+            dialog.RestoreDirectory = true;
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
                 try
                 {
-                    this.textBox1.Text = dialog1.FileName;
+                    this.textBox1.Text = dialog.FileName;
                 }
                 catch (Exception)
                 {
@@ -108,9 +108,9 @@ namespace AllaNix.Panels
                     // open.
                     MessageBox.Show("Unable to open port " + tag.Port, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
-                catch (Exception exception2)
+                catch (Exception exception)
                 {
-                    MessageBox.Show("Error communicating with display: " + exception2.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("Error communicating with display: " + exception.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
                 finally
                 {
