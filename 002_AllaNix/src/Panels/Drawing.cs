@@ -850,7 +850,7 @@ namespace AllaNix.Panels
 
 					// The direction is the list position cast to BarType. The order of the
 					// cboDirection items must therefore match BarType's numbering.
-					glk.InitBarGraph((int)barID.Value, (BarType)(byte)cboDirection.SelectedIndex,
+					glk.InitBarGraph((int)barID.Value, (BarType)cboDirection.SelectedIndex,
 						(int)x1.Value, (int)y1.Value, (int)x2.Value, (int)y2.Value);
 				}
 			}

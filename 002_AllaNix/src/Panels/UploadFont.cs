@@ -644,7 +644,7 @@ namespace AllaNix.Panels
 							{
 								// An inverted font is followed by a rectangle fill over the whole
 								// display instead of a plain clear.
-								driver.FillRectangle(0, 0 , comInfo.LcdWidth, comInfo.LcdHeight, 0);
+								driver.FillRectangle(0, 0 , comInfo.LcdWidth, comInfo.LcdHeight, GlkDriver.Color.Black);
 							}
 							else
 							{
@@ -745,7 +745,7 @@ namespace AllaNix.Panels
 					// Images is indexed by character code. A code with no usable image gets a
 					// blank bitmap of the font's size, so every code from start to end keeps its
 					// own cell and the grid order stays aligned.
-					entry.Image = (Image)Font.Images[i];
+					entry.Image = Font.Images[i];
 				}
 				catch
 				{
@@ -768,13 +768,13 @@ namespace AllaNix.Panels
 				grid1[row, column] = new SourceGrid3.Cells.Real.Cell("");
 				grid1[row, column].Image = chars[i].Image;
 				column++;
-				if (column == 16)
+				if (column == Columns)
 				{
 					column = 0;
 					row++;
 				}
 			}
-			for (int column2 = 0; column2 < 16; column2++)
+			for (int column2 = 0; column2 < Columns; column2++)
 			{
 				this.grid1.Columns.SetWidth(column2, Font.Width);
 			}
@@ -794,7 +794,7 @@ namespace AllaNix.Panels
 			}
 			else
 			{
-				lblWarn.Text = ""; ;
+				lblWarn.Text = "";
 			}
 		}
 

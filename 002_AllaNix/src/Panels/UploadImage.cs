@@ -501,7 +501,7 @@ namespace AllaNix.Panels
 				}
 				if(cboDither.SelectedIndex == 5)  //ordered 16x
 				{
-					ImgOutput = ImgTools.Ordered16x16((Bitmap)pic, new Size(OutputWidth, OutputHeight), Invert, 0.5);
+					ImgOutput = ImgTools.Ordered16x16((Bitmap)pic, new Size(OutputWidth, OutputHeight), Invert, brthreshold);
 				}					
 				if(Previous != null && Previous != ImgOutput)
 					Previous.Dispose();

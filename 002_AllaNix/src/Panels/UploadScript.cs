@@ -88,7 +88,7 @@ namespace AllaNix.Panels
                         using (Glk glk = GLKFactory.BuildGLK(tag.I2C))
                         {
                             glk.Open(tag.Port, (uint)tag.Speed);
-                            glk.Timeout = 0xfa0;
+                            glk.Timeout = 4000;
                             // The handler is attached before UploadScript, so progress arrives
                             // during the blocking call. The bar is reset so an earlier run's value
                             // is not shown.
